@@ -120,7 +120,7 @@ public class Audio : MonoBehaviour {
 	/// </summary>
 	/// <param name="id">Identifier.</param>
 	/// <param name="time">Time.</param>
-	public void PlaySE(string id, float time)
+	public void PlaySE(string id, float time = 1.0f)
 	{
 
 		if(bSE == false) {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using GT = GlobalTool;
 
 
 public class LoopPic : MonoBehaviour {

@@ -1,10 +1,8 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using GT = GlobalTool;
 using GD = GlobalData;
 using GS = GlobalSetting;
-using CO = ConstObj;
 
 /// <summary>
 /// In-game HUD covering the bag panel with item slots, the settings menu and the paged notebook,
