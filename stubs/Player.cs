@@ -5,6 +5,7 @@ using System.Globalization;
 using System.IO;
 using System.Reflection;
 using System.Text;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
@@ -182,7 +183,7 @@ public static class Player
 			if (!c.enabled)
 				continue;
 			if (c is Text)
-				sb.Append(" \"" + ((Text)c).text.Replace("\n", "\\n") + "\"");
+				sb.Append(" \"" + Regex.Replace(((Text)c).text, "</?(color|size|b)(=[^>]*)?>", string.Empty).Replace("\n", "\\n") + "\"");
 			else if (c is RawImage)
 				sb.Append(" raw:" + (((RawImage)c).texture != null ? ((RawImage)c).texture.name : "none"));
 			else if (c is Image)
