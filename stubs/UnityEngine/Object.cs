@@ -290,6 +290,6 @@ namespace UnityEngine
 			set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
 		}
 
-		public Rect rect { get { return new Rect(-sizeDelta.x / 2, -sizeDelta.y / 2, sizeDelta.x, sizeDelta.y); } }
+		public Rect rect { get { return new Rect(sizeDelta.x, sizeDelta.y); } }
 	}
 }

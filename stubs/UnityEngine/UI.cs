@@ -58,7 +58,6 @@ namespace UnityEngine.UI
 		public void ClearOptions()
 		{
 			options.Clear();
-			value = 0;
 		}
 
 		public class OptionData
