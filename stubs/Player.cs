@@ -171,6 +171,14 @@ public static class Player
 		return sb.ToString();
 	}
 
+	/// <summary>
+	/// A text as it reads on screen, without its colour and size markup.
+	/// </summary>
+	public static string Visible(string text)
+	{
+		return Regex.Replace(text, "</?(color|size|b)(=[^>]*)?>", string.Empty);
+	}
+
 	static void Show(StringBuilder sb, GameObject go, int depth)
 	{
 		if (!go.activeSelf)
@@ -183,7 +191,7 @@ public static class Player
 			if (!c.enabled)
 				continue;
 			if (c is Text)
-				sb.Append(" \"" + Regex.Replace(((Text)c).text, "</?(color|size|b)(=[^>]*)?>", string.Empty).Replace("\n", "\\n") + "\"");
+				sb.Append(" \"" + Visible(((Text)c).text).Replace("\n", "\\n") + "\"");
 			else if (c is RawImage)
 				sb.Append(" raw:" + (((RawImage)c).texture != null ? ((RawImage)c).texture.name : "none"));
 			else if (c is Image)

@@ -158,4 +158,188 @@ public class JobTests
 		Assert.Null(Play.Find("Root/Loading"));
 		Play.NoErrors();
 	}
+
+	[Fact]
+	public void RoomSettingPlacesThePeopleAndItemsAndStartsTheScenario()
+	{
+		Play.NewGame();
+		Assert.Equal("BG_01_00", Play.Get<RawImage>("Root/BackGround").texture.name);
+		Assert.Null(Play.Find("Root/Seek/PanelObject/Chara_1"));
+		Assert.Null(Play.Find("Root/Seek/PanelObject/Item_110"));
+		RawImage door = Play.Get<RawImage>("Root/Seek/PanelObject/Item_150");
+		Assert.Equal(0f, door.color.a);
+		Assert.Equal(new Vector2(200, 400), door.rectTransform.sizeDelta);
+		Assert.Equal("Item_100", Play.Get<RawImage>("Root/Seek/PanelUI/Item_100").texture.name);
+		Assert.NotNull(Play.Find("Root/TalkSys"));
+		Play.Talk();
+		Play.Wait(1);
+		Assert.NotNull(Play.Find("Root/Seek/PanelObject/Chara_1"));
+		Assert.NotNull(Play.Find("Root/Seek/PanelObject/Item_110"));
+
+		Editer editer = Play.Editor();
+		editer.RoomST = 1;
+		Play.Wait(2);
+		Assert.Null(Play.Find("Root/TalkSys"));
+		Assert.NotNull(Play.Find("Root/Seek/PanelObject/Chara_3"));
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void ScenarioTalkTypesTheLinesAndEndsInSeeking()
+	{
+		Play.NewGame();
+		Play.Wait(0.5f);
+		string typed = Play.Text("Root/TalkSys/Board/TalkBoard/Text");
+		Play.Wait(0.5f);
+		Assert.True(Play.Text("Root/TalkSys/Board/TalkBoard/Text").Length > typed.Length);
+		Play.Click("Root/TalkSys/ClickTalk");
+		Play.Wait(0.1f);
+		Assert.Equal("深夜，雨聲不斷。\n我終於抵達了這間老旅店。", Play.Shown("Root/TalkSys/Board/TalkBoard/Text"));
+		Assert.Null(Play.Find("Root/TalkSys/Board/TalkBoard/NamePlate"));
+
+		Play.Talk("309號房");
+		Assert.Contains("<color=red>號</color>", Play.Text("Root/TalkSys/Board/TalkBoard/Text"));
+		Assert.Equal("林若雪", Play.Text("Root/TalkSys/Board/TalkBoard/NamePlate/Name"));
+		Play.Talk("陳伯");
+		Play.Talk("謝謝您");
+		Assert.NotNull(Play.Find("Root/TalkSys/Board/CharaTalkBalance/1/Face"));
+		Play.Talk();
+		Assert.Equal(999, Play.Saved.RoomST);
+		Play.Wait(4);
+		Assert.Equal("Seek", GlobalSetting.core.aAudio.sCurMU);
+		Assert.Equal(3, Play.GD.Notebook.Count);
+		Assert.Equal(1, Play.GD.Flag[2].ST);
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void SeekingResolvesEachClickFromTheActTable()
+	{
+		Play.Seeking();
+		Play.Click("Root/Seek/PanelObject/Item_152");
+		Play.Wait(0.1f);
+		Assert.Null(Play.Find("Root/TalkSys"));
+
+		Play.Click("Root/Seek/PanelObject/Item_110");
+		Play.Talk("1991");
+		Play.Talk();
+		Play.Wait(0.1f);
+		Assert.NotNull(Play.Find("Root/Seek/PanelObject/Chara_1"));
+
+		Play.Click("Root/Seek/PanelObject/Chara_1");
+		Play.Wait(0.1f);
+		Assert.Null(Play.Find("Root/Seek/PanelObject/Chara_1"));
+		Play.Talk("一模一樣");
+		Play.Talk();
+		Play.Wait(0.1f);
+		Assert.NotNull(Play.Find("Root/Seek/PanelObject/Chara_1"));
+
+		Play.Click("Root/Seek/PanelObject/Item_150");
+		Play.Wait(0.1f);
+		Assert.Equal(1, Play.GD.SubRoomID);
+		Assert.Equal("BG_01_01", Play.Get<RawImage>("Root/BackGround").texture.name);
+		Assert.NotNull(Play.Find("Root/Seek/PanelObject/Item_161"));
+		Play.Click("Root/Seek/PanelObject/Item_160");
+		Play.Wait(0.1f);
+		Assert.Equal(0, Play.GD.SubRoomID);
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void ItemsGoToTheBagAndAreHeldShownAndTakenAway()
+	{
+		Play.NewGame();
+		Play.Talk("先調查");
+		Assert.Equal("舊鑰匙", Play.Text("Root/UserInterFace/Item_Info/Name"));
+		Play.Click("Root/UserInterFace/Item_Info");
+		Play.Wait(0.1f);
+		Assert.Null(Play.Find("Root/UserInterFace/Item_Info"));
+		Play.Talk();
+		Play.Wait(1);
+
+		Play.Click("Root/UserInterFace/Bag/Hand");
+		Play.Wait(0.6f);
+		Assert.Equal(0f, Play.Find("Root/UserInterFace/Bag/Panel").transform.localPosition.y);
+		Play.Click("Root/UserInterFace/Bag/Panel/Item1");
+		Play.Wait(0.3f);
+		Assert.Equal(446f, Play.Find("Root/UserInterFace/Bag/Panel").transform.localPosition.y);
+		Assert.Equal("101", GlobalSetting.core.CD.iUsingItem);
+		Assert.Equal("Item_101", Play.Get<RawImage>("Root/UserInterFace/Bag/Hand").texture.name);
+
+		GameObject slot = Play.Find("Root/UserInterFace/Bag/Panel/Item1");
+		UnityEngine.EventSystems.EventTrigger.Call(slot, slot.GetComponent<UnityEngine.EventSystems.EventTrigger>().PointerDown);
+		Play.Wait(0.9f);
+		Assert.Null(Play.Find("Root/UserInterFace/Item_Info"));
+		Play.Wait(0.2f);
+		Assert.Equal("舊鑰匙", Play.Text("Root/UserInterFace/Item_Info/Name"));
+		Play.Click("Root/UserInterFace/Item_Info");
+
+		Play.Click("Root/Seek/PanelObject/Item_151");
+		Play.Talk("密碼");
+		Play.Click("Root/TalkSys/ClickTalk");
+		Play.Wait(0.5f);
+		Play.Dial("12061991");
+		Play.Click("Root/TalkSys/Game/Game001/Check");
+		Play.Talk();
+		Assert.Equal(new[] { "200", "102" }, Play.GD.ItemFlag.ConvertAll(f => f.ID).ToArray());
+		Assert.Equal("200", GlobalSetting.core.CD.iUsingItem);
+		Assert.Equal("Item_102", Play.Get<RawImage>("Root/UserInterFace/Bag/Panel/Item1").texture.name);
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void ChangingRoomLoadsTheNextRoomUntilTheTrialLimit()
+	{
+		Play.Seeking();
+		Play.GD.Flag[0].ST = 1;
+		Play.Click("Root/Seek/PanelObject/Chara_3");
+		Play.Talk();
+		Play.Wait(2);
+		Assert.NotNull(Play.Find("Root/Loading"));
+		GlobalData saved = Play.Saved;
+		Assert.Equal(2, saved.RoomID);
+		Assert.Equal(1, saved.TimePo);
+		Assert.Equal(0, saved.RoomST);
+		Play.Click("Root/Loading/AdPanel/returnToGame");
+		Assert.Equal("BG_02_00", Play.Get<RawImage>("Root/BackGround").texture.name);
+
+		Play.Talk("密碼");
+		Play.Click("Root/TalkSys/ClickTalk");
+		Play.Wait(0.5f);
+		Play.Click("Root/TalkSys/Game/Game002/Cancel");
+		Play.Wait(1);
+		Play.Click("Root/Seek/PanelObject/Chara_5");
+		Play.Talk();
+		Play.Wait(0.1f);
+		Play.Click("Root/Seek/PanelObject/Item_201");
+		Play.Talk();
+		Play.Wait(0.1f);
+		Assert.NotNull(Play.Find("GameOverTrial"));
+		Assert.Null(Play.Find("Root"));
+		Assert.Equal(5, Play.Saved.RoomID);
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void TrialEndingOffersTitleStoreQuitAndAd()
+	{
+		Editer editer = Play.Editor();
+		editer.RoomID = 5;
+		Play.Wait(1);
+		Assert.Equal("googleplay", Play.Get<RawImage>("GameOverTrial/DownApp").texture.name);
+		Assert.Equal("Memory", GlobalSetting.core.aAudio.sCurMU);
+		Play.Click("GameOverTrial/Store");
+		Assert.Contains("Application.OpenURL fb://page/", Play.Output);
+		Play.Click("GameOverTrial/AD");
+		Assert.Contains("Advertisement.Show video", Play.Output);
+		Play.Click("GameOverTrial/Quit");
+		Assert.True(Engine.QuitRequested);
+		Engine.QuitRequested = false;
+		Play.Click("GameOverTrial/Title");
+		Assert.NotNull(Play.Find("GameLogo"));
+		Play.Wait(8);
+		Assert.NotNull(Play.Find("Title/Panel/Continue"));
+		Assert.Single(System.Array.FindAll(Engine.Roots(), r => r.name == "GlobalSetting"));
+		Play.NoErrors();
+	}
 }

@@ -95,6 +95,8 @@ static class Play
 
 	public static string Text(string path) { return Get<Text>(path).text; }
 
+	public static string Shown(string path) { return Player.Visible(Text(path)); }
+
 	public static void Click(string path)
 	{
 		GameObject go = Player.Find(path);
@@ -109,7 +111,7 @@ static class Play
 	{
 		for (int i = 0; i < 200 && Find("Root/TalkSys") != null; i++)
 		{
-			if (until != null && Find("Root/TalkSys/Board/TalkBoard/Text") != null && Text("Root/TalkSys/Board/TalkBoard/Text").Contains(until))
+			if (until != null && Find("Root/TalkSys/Board/TalkBoard/Text") != null && Shown("Root/TalkSys/Board/TalkBoard/Text").Contains(until))
 				return;
 			if (Find("Root/TalkSys/ClickTalk") != null)
 				Click("Root/TalkSys/ClickTalk");
