@@ -221,6 +221,8 @@ public class GameCtrl : Link_Base{
 	private void Load (){
 		dumpPrint("Load" , " GState.m_State : "+STATE_DSP(GState.m_State) + ", ST ( "+ GState.Content[GState.m_State].ST + " )") ;
 
+		// Loads the save before the debug overrides, so the overrides replace the saved values.
+		GlobalSetting.core.GetSaveData();
 		// Debug overrides are applied once and then reset to -1 so later loads use saved values.
 		if (DebugRoom != -1) {
 			GlobalSetting.core.GD.RoomID = DebugRoom  ;
@@ -232,8 +234,6 @@ public class GameCtrl : Link_Base{
             GlobalSetting.core.GD.TimePo = DebugTime;
             DebugTime = -1;
         }
-		// Loads the save after the debug overrides, so saved values can replace them.
-		GlobalSetting.core.GetSaveData();
 		GState.SetState ((int)STATE_START.ROOMSETTING);
 	}
 	#endregion

@@ -342,4 +342,292 @@ public class JobTests
 		Assert.Single(System.Array.FindAll(Engine.Roots(), r => r.name == "GlobalSetting"));
 		Play.NoErrors();
 	}
+
+	[Fact]
+	public void InGameMenuOpensClosesGoesToTitleAndExits()
+	{
+		Play.Seeking();
+		Play.Click("Root/UserInterFace/Menu");
+		Assert.NotNull(Play.Find("Root/UserInterFace/MenuPanel"));
+		Play.Click("Root/UserInterFace/Menu");
+		Assert.Null(Play.Find("Root/UserInterFace/MenuPanel"));
+		Play.Click("Root/UserInterFace/Menu");
+		Play.Click("Root/UserInterFace/MenuPanel/Close");
+		Assert.Null(Play.Find("Root/UserInterFace/MenuPanel"));
+
+		Play.Click("Root/Seek/PanelObject/Item_150");
+		Play.Click("Root/UserInterFace/Menu");
+		Play.Click("Root/UserInterFace/MenuPanel/GotoTitle");
+		Assert.Equal(1, Play.Saved.SubRoomID);
+		Play.Wait(2);
+		Assert.Null(Play.Find("Root/UserInterFace"));
+		Assert.Null(Play.Find("GameCtrl"));
+		Assert.NotNull(Play.Find("Title/Panel/Continue"));
+		Play.Click("Title/Panel/Continue");
+		Play.Wait(2);
+		Play.Click("Root/UserInterFace/Menu");
+		Play.Click("Root/UserInterFace/MenuPanel/Exit");
+		Assert.True(Engine.QuitRequested);
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void NotebookOpensOnTheLastPageAndTurnsPages()
+	{
+		Play.Seeking();
+		Play.Click("Root/UserInterFace/Note");
+		Assert.Equal("  2  /  2  ", Play.Text("Root/UserInterFace/Notebook/Page"));
+		Assert.Contains("[ 3 ] 信件", Play.Shown("Root/UserInterFace/Notebook/Left"));
+		Assert.Contains("309號房 )", Play.Shown("Root/UserInterFace/Notebook/Left"));
+		Assert.Equal(string.Empty, Play.Text("Root/UserInterFace/Notebook/Right"));
+		Assert.Null(Play.Find("Root/UserInterFace/Notebook/Next"));
+		Play.Click("Root/UserInterFace/Notebook/First");
+		Assert.Equal("  1  /  2  ", Play.Text("Root/UserInterFace/Notebook/Page"));
+		Assert.Contains("[ 2 ] 舊鑰匙", Play.Shown("Root/UserInterFace/Notebook/Right"));
+		Play.Click("Root/UserInterFace/Notebook/Next");
+		Assert.Equal("  2  /  2  ", Play.Text("Root/UserInterFace/Notebook/Page"));
+		Play.Click("Root/UserInterFace/Notebook/Prev");
+		Assert.Contains("[ 1 ] 抵達旅店", Play.Shown("Root/UserInterFace/Notebook/Left"));
+		Play.Click("Root/UserInterFace/Notebook/Last");
+		Assert.Equal("  2  /  2  ", Play.Text("Root/UserInterFace/Notebook/Page"));
+		Play.Click("Root/UserInterFace/Notebook/Close");
+		Assert.Null(Play.Find("Root/UserInterFace/Notebook"));
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void TalkHistoryListsTheScenarioNewestFirst()
+	{
+		Play.NewGame();
+		Play.Talk("謝謝您");
+		Play.Click("Root/UserInterFace/TalkHistory");
+		Assert.Equal("[3]", Play.Shown("Root/TalkReview/View/Content/TalkReviewItem_0/Index"));
+		Assert.Equal("<color=#F2743BFF>林若雪</color>", Play.Text("Root/TalkReview/View/Content/TalkReviewItem_0/Name"));
+		Assert.Equal("謝謝您，陳伯。", Play.Text("Root/TalkReview/View/Content/TalkReviewItem_0/Talk"));
+		Assert.Equal("3", Play.Get<Image>("Root/TalkReview/View/Content/TalkReviewItem_1/Face").overrideSprite.name);
+		Assert.Equal("請好好休息，有事請按鈴。", Play.Text("Root/TalkReview/View/Content/TalkReviewItem_1/Talk"));
+		Assert.Equal("[1]", Play.Shown("Root/TalkReview/View/Content/TalkReviewItem_2/Index"));
+		Play.Click("Root/TalkReview/btn_close");
+		Assert.Null(Play.Find("Root/TalkReview"));
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void EscapeOpensTheQuitPopup()
+	{
+		Play.Title();
+		Player.Exec("key Escape");
+		Assert.Null(Play.Find("AppQuit"));
+		Play.Click("Title/Panel/NewGame");
+		Play.Wait(2);
+		Player.Exec("key Escape");
+		Assert.True(GlobalSetting.core.isShowApplicationWaitPopUp);
+		Play.Click("AppQuit/BtnFBClick");
+		Assert.Contains("Application.OpenURL fb://page/100000000000000", Play.Output);
+		Play.Click("AppQuit/ShowAD");
+		Assert.Contains("Advertisement.Show video", Play.Output);
+		Play.Click("AppQuit/ReturnGame");
+		Assert.Null(Play.Find("AppQuit"));
+		Assert.False(GlobalSetting.core.isShowApplicationWaitPopUp);
+
+		Player.Exec("key Escape");
+		Play.Click("AppQuit/GotoMainTitle");
+		Play.Wait(2);
+		Assert.NotNull(Play.Find("Title/Panel/Continue"));
+		Assert.True(File.Exists(Path.Combine(Play.Data, "GlobalData.xml")));
+		Play.Click("Title/Panel/Continue");
+		Play.Wait(2);
+		Player.Exec("key Escape");
+		Play.Click("AppQuit/ExitGame");
+		Assert.True(Engine.QuitRequested);
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void CodeLockRejectsAWrongCodeAndOpensOnTheRightOne()
+	{
+		Play.Seeking();
+		Play.Click("Root/UserInterFace/Bag/Hand");
+		Play.Wait(0.6f);
+		Play.Click("Root/UserInterFace/Bag/Panel/Item1");
+		Play.Click("Root/Seek/PanelObject/Item_151");
+		Play.Talk("密碼");
+		Play.Click("Root/TalkSys/ClickTalk");
+		Play.Wait(0.5f);
+		Assert.Null(Play.Find("Root/TalkSys/Board/TalkBoard"));
+		Play.Dial("12061990");
+		Play.Click("Root/TalkSys/Game/Game001/Check");
+		Assert.Equal("密碼錯誤，請再試一次。", Play.Text("Root/TalkSys/Game/Game001/SimpleMSG"));
+		Play.Wait(2);
+		Assert.Null(Play.Find("Root/TalkSys/Game/Game001/SimpleMSG"));
+		Play.Click("Root/TalkSys/Game/Game001/Slot7/Up");
+		Play.Click("Root/TalkSys/Game/Game001/Check");
+		Play.Wait(0.5f);
+		Assert.Null(Play.Find("Root/TalkSys/Game/Game001"));
+		Play.Talk("打開了");
+		Play.Talk();
+		Assert.Equal(1, Play.GD.Flag[0].ST);
+
+		Play.Seeking();
+		Play.Click("Root/UserInterFace/Bag/Hand");
+		Play.Wait(0.6f);
+		Play.Click("Root/UserInterFace/Bag/Panel/Item1");
+		Play.Click("Root/Seek/PanelObject/Item_151");
+		Play.Talk("密碼");
+		Play.Click("Root/TalkSys/ClickTalk");
+		Play.Wait(0.5f);
+		Play.Click("Root/TalkSys/Game/Game001/Cancel");
+		Play.Wait(0.5f);
+		Assert.Null(Play.Find("Root/TalkSys"));
+		Assert.Equal(0, Play.GD.Flag[0].ST);
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void KeypadTakesDigitsUpToItsLengthAndChecksThem()
+	{
+		Play.Title();
+		for (int i = 0; i < 20; i++)
+		{
+			Play.Click("Title/RoomChocie1");
+			Play.Click("Title/RoomChocie2");
+		}
+		Play.Click("Title/RoomChocie3");
+		Play.Click("Title/RoomChocie3");
+		Player.Exec("select Title/RoomChoice/Room 7");
+		Play.Click("Title/RoomChoice/OnRoomChocie");
+		Play.Wait(1);
+		Play.Talk("密碼");
+		Play.Click("Root/TalkSys/ClickTalk");
+		Play.Wait(0.5f);
+		foreach (char key in "18569")
+			Play.Click("Root/TalkSys/Game/Game002/Key" + key);
+		Assert.Equal("e_num__1", Play.Get<RawImage>("Root/TalkSys/Game/Game002/Num4").texture.name);
+		Assert.Equal("e_num__6", Play.Get<RawImage>("Root/TalkSys/Game/Game002/Num7").texture.name);
+		Play.Click("Root/TalkSys/Game/Game002/Clear");
+		Assert.Null(Play.Find("Root/TalkSys/Game/Game002/Num4"));
+		foreach (char key in "1855")
+			Play.Click("Root/TalkSys/Game/Game002/Key" + key);
+		Play.Click("Root/TalkSys/Game/Game002/Check");
+		Assert.NotNull(Play.Find("Root/TalkSys/Game/Game002/SimpleMSG"));
+		Play.Click("Root/TalkSys/Game/Game002/Clear");
+		foreach (char key in "1856")
+			Play.Click("Root/TalkSys/Game/Game002/Key" + key);
+		Play.Click("Root/TalkSys/Game/Game002/Check");
+		Play.Talk("舊相簿");
+		Play.Talk();
+		Assert.Equal(999, Play.GD.RoomST);
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void LightsDimAndClearTheRoom()
+	{
+		Play.NewGame();
+		Play.Talk("停電了");
+		Assert.Equal(0.7f, Play.Get<CanvasGroup>("Root/Seek/PanelLightMask").alpha);
+		Assert.False(Play.GD.isRoomLightOn);
+		Play.Talk("燈又亮了");
+		Assert.Equal(0f, Play.Get<CanvasGroup>("Root/Seek/PanelLightMask").alpha);
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void EditorStartsPlayAsSetInTheInspector()
+	{
+		Play.Editor();
+		Play.Wait(2);
+		Assert.Null(Play.Find("Title"));
+		Assert.NotNull(Play.Find("Root/TalkSys"));
+		Assert.Equal(0, Play.GD.RoomST);
+
+		Play.Editor().bTestGame = true;
+		Play.Wait(3);
+		Play.Talk("測試開始");
+		Play.Click("Root/TalkSys/ClickTalk");
+		Play.Wait(0.5f);
+		Assert.NotNull(Play.Find("Root/TalkSys/Game/Game001"));
+
+		Editer editer = Play.Editor();
+		editer.iTestGameOverMoreThenRoomID = 1;
+		editer.RoomID = 2;
+		Play.Wait(1);
+		Assert.NotNull(Play.Find("GameOverTrial"));
+
+		Play.Seeking();
+		Editer inspector = Play.Get<Editer>("GlobalSetting");
+		inspector.Item = "102";
+		inspector.AddItem = true;
+		Play.Wait(0.1f);
+		Assert.Equal("102", Play.GD.ItemFlag[Play.GD.ItemFlag.Count - 1].ID);
+		Player.Exec("set GameCtrl GameCtrl.DebugRoom 2");
+		Player.Exec("set GameCtrl GameCtrl.DebugTime 4");
+		Player.Exec("set GameCtrl GameCtrl.Reset true");
+		Play.Wait(0.1f);
+		Assert.NotNull(Play.Find("Root/Loading"));
+		Play.Wait(2);
+		Assert.Equal(2, Play.GD.RoomID);
+		Assert.Equal(4, Play.GD.TimePo);
+		Assert.Equal("BG_02_00", Play.Get<RawImage>("Root/BackGround").texture.name);
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void ReleasingTheMousePlaysTheClickEffect()
+	{
+		Play.Title();
+		Play.Click("Title/Panel/Setting");
+		Assert.Equal(new Vector3(0, 0, 10), Play.Find("ClickEffect(Clone)").transform.position);
+		Play.Wait(0.1f);
+		Assert.Equal("Frame_1", Play.Get<RawImage>("ClickEffect(Clone)").texture.name);
+		Play.Wait(0.2f);
+		Assert.Null(Play.Find("ClickEffect(Clone)"));
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void F12TakesNumberedScreenshots()
+	{
+		Play.Title();
+		Player.Exec("key F12");
+		Player.Exec("key F12");
+		Assert.Contains("Application.CaptureScreenshot Test000.png x2", Play.Output);
+		Assert.Contains("Application.CaptureScreenshot Test001.png x2", Play.Output);
+		Play.Get<ScreenShot>("GlobalSetting").AutoCount = false;
+		Player.Exec("key F12");
+		Assert.Contains("Application.CaptureScreenshot Test.png x2", Play.Output);
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void FrameAnimationsPlayWhereTheyArePlaced()
+	{
+		Play.Boot();
+		Play.Wait(5.1f);
+		string frame = Play.Get<RawImage>("LOGO/Logo").texture.name;
+		Play.Wait(0.5f);
+		Assert.NotEqual(frame, Play.Get<RawImage>("LOGO/Logo").texture.name);
+		Play.Wait(0.5f);
+		Assert.Equal(frame, Play.Get<RawImage>("LOGO/Logo").texture.name);
+
+		while (Play.Find("Title") == null)
+			Play.Wait(0.02f);
+		Play.Wait(0.02f);
+		Assert.Equal("Frame_1", Play.Get<RawImage>("Title/Opening").texture.name);
+		Play.Wait(0.2f);
+		Assert.Equal("Frame_2", Play.Get<RawImage>("Title/Opening").texture.name);
+		Play.Wait(0.4f);
+		Assert.Null(Play.Find("Title/Opening"));
+		Play.Wait(2);
+		Play.Click("Title/Panel/NewGame");
+		Play.Wait(0.06f);
+		Assert.Equal("L", Play.Text("Root/Loading/LoadingPanel/Loading"));
+		Play.Wait(0.08f);
+		Assert.Equal("Lo", Play.Text("Root/Loading/LoadingPanel/Loading"));
+		System.Collections.Generic.List<string> spun = new System.Collections.Generic.List<string>();
+		for (int i = 0; i < 60; i++, Play.Wait(0.02f))
+			spun.Add(Play.Get<RawImage>("Root/Loading/LoadingPanel/Spinner").texture.name);
+		Assert.Matches("Frame_2.*Frame_0.*Frame_1", string.Join(",", spun));
+		Play.NoErrors();
+	}
 }

@@ -105,14 +105,21 @@ static class Play
 	}
 
 	/// <summary>
-	/// Clicks the talk on, half a second apart, until the talk closes or shows the given text.
+	/// Clicks the talk on, half a second apart, until the talk closes or has typed a line that
+	/// holds the given text.
 	/// </summary>
 	public static void Talk(string until = null)
 	{
-		for (int i = 0; i < 200 && Find("Root/TalkSys") != null; i++)
+		for (int i = 0; i < 400 && Find("Root/TalkSys") != null; i++)
 		{
-			if (until != null && Find("Root/TalkSys/Board/TalkBoard/Text") != null && Shown("Root/TalkSys/Board/TalkBoard/Text").Contains(until))
-				return;
+			GameObject board = Find("Root/TalkSys/Board/TalkBoard/Text");
+			if (until != null && board != null && Shown("Root/TalkSys/Board/TalkBoard/Text").Contains(until))
+			{
+				if ((int)typeof(ShowText).GetField("iState", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(board.GetComponent<ShowText>()) == 0)
+					return;
+				Wait(0.1f);
+				continue;
+			}
 			if (Find("Root/TalkSys/ClickTalk") != null)
 				Click("Root/TalkSys/ClickTalk");
 			Wait(0.5f);
