@@ -14,6 +14,7 @@ static class Play
 {
 	public static string Data;
 	static StringWriter output;
+	static StringWriter log;
 
 	/// <summary>
 	/// A first launch in a new save folder, with a fixed random seed.
@@ -35,7 +36,9 @@ static class Play
 		typeof(GT).GetField("SaveTime", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new float[5]);
 		UnityEngine.Random.InitState(1);
 		output = new StringWriter();
+		log = new StringWriter();
 		Console.SetOut(output);
+		Console.SetError(log);
 		Player.Boot(Data);
 	}
 
@@ -141,5 +144,5 @@ static class Play
 
 	public static GlobalData Saved { get { return GT.Deserialize<GlobalData>(Path.Combine(Data, "GlobalData.xml")); } }
 
-	public static void NoErrors() { Assert.Equal(0, Engine.ExceptionCount); }
+	public static void NoErrors() { Assert.True(Engine.ExceptionCount == 0, log.ToString()); }
 }

@@ -130,7 +130,8 @@ public static class LeanTween
 				continue;
 			}
 			d.passed += Time.deltaTime;
-			bool end = d.time <= 0f || d.passed >= d.time;
+			// A tween of time t ends on the frame that brings it to t, float rounding aside.
+			bool end = d.passed >= d.time - 0.001f;
 			Engine.Invoke(() => d.step(end, end ? 1f : d.Eased(d.passed / d.time)));
 			if (end)
 			{
