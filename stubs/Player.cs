@@ -60,32 +60,39 @@ public static class Player
 			Console.WriteLine("no active object at " + word[1]);
 			return true;
 		}
-		switch (word[0])
+		try
 		{
-			case "wait":
-				Wait(float.Parse(word[1], CultureInfo.InvariantCulture));
-				break;
-			case "click":
-				Click(go);
-				break;
-			case "key":
-				Input.keysDown.Add((KeyCode)Enum.Parse(typeof(KeyCode), word[1]));
-				Engine.Frame();
-				break;
-			case "select":
-				go.GetComponent<Dropdown>().value = int.Parse(word[2]);
-				break;
-			case "set":
-				Set(go, word[2], word[3]);
-				break;
-			case "show":
-				Console.Write(Show(go));
-				break;
-			case "quit":
-				return false;
-			default:
-				Console.WriteLine("unknown command " + word[0]);
-				break;
+			switch (word[0])
+			{
+				case "wait":
+					Wait(float.Parse(word[1], CultureInfo.InvariantCulture));
+					break;
+				case "click":
+					Click(go);
+					break;
+				case "key":
+					Input.keysDown.Add((KeyCode)Enum.Parse(typeof(KeyCode), word[1]));
+					Engine.Frame();
+					break;
+				case "select":
+					go.GetComponent<Dropdown>().value = int.Parse(word[2]);
+					break;
+				case "set":
+					Set(go, word[2], word[3]);
+					break;
+				case "show":
+					Console.Write(Show(go));
+					break;
+				case "quit":
+					return false;
+				default:
+					Console.WriteLine("unknown command " + word[0]);
+					break;
+			}
+		}
+		catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException || e is NullReferenceException)
+		{
+			Console.WriteLine("cannot " + line.Trim() + ": " + e.Message);
 		}
 		return !Engine.QuitRequested;
 	}

@@ -103,8 +103,8 @@ namespace UnityEngine
 			{
 				string name = pendingScene;
 				pendingScene = null;
-				foreach (GameObject go in objects.ToArray())
-					if (go.transform.parent == null && !go.keep)
+				foreach (GameObject go in Roots())
+					if (!go.keep)
 						DestroyNow(go);
 				Prefab.LoadScene(name);
 				DestroyDue();
