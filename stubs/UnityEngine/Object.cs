@@ -54,7 +54,7 @@ namespace UnityEngine
 			GameObject go = (GameObject)original;
 			if (go.source == null)
 				throw new NotSupportedException("Instantiate takes prefab assets only: " + go.name);
-			GameObject copy = Prefab.Instantiate(go.source);
+			GameObject copy = Prefab.Load(go.source, false);
 			copy.name = go.name + "(Clone)";
 			return copy;
 		}

@@ -44,14 +44,10 @@ namespace UnityEngine
 		/// </summary>
 		internal static GameObject Load(string file, bool asset)
 		{
-			List<GameObject> roots = Build(ReadJson(file), asset);
-			roots[0].source = asset ? file : null;
-			return roots[0];
-		}
-
-		internal static GameObject Instantiate(string file)
-		{
-			return Load(file, false);
+			GameObject root = Build(ReadJson(file), asset)[0];
+			if (asset)
+				root.source = file;
+			return root;
 		}
 
 		internal static void LoadScene(string name)
