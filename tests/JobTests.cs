@@ -96,13 +96,8 @@ public class JobTests
 	public void HiddenRoomPickerStartsTheChosenRoom()
 	{
 		Play.Title();
-		for (int i = 0; i < 20; i++)
-		{
-			Play.Click("Title/RoomChocie1");
-			Play.Click("Title/RoomChocie2");
-		}
-		Play.Click("Title/RoomChocie3");
-		Assert.Null(Play.Find("Title/RoomChoice"));
+		Play.UnlockRoomPicker();
+		Assert.Null(Play.Find("Title/RoomChoice/Room"));
 		Play.Click("Title/RoomChocie3");
 		Dropdown rooms = Play.Get<Dropdown>("Title/RoomChoice/Room");
 		Assert.Equal(22, rooms.options.Count);
@@ -274,10 +269,7 @@ public class JobTests
 		Assert.Equal("舊鑰匙", Play.Text("Root/UserInterFace/Item_Info/Name"));
 		Play.Click("Root/UserInterFace/Item_Info");
 
-		Play.Click("Root/Seek/PanelObject/Item_151");
-		Play.Talk("密碼");
-		Play.Click("Root/TalkSys/ClickTalk");
-		Play.Wait(0.5f);
+		Play.OpenSafeWithKey();
 		Play.Dial("12061991");
 		Play.Click("Root/TalkSys/Game/Game001/Check");
 		Play.Talk();
@@ -447,13 +439,7 @@ public class JobTests
 	public void CodeLockRejectsAWrongCodeAndOpensOnTheRightOne()
 	{
 		Play.Seeking();
-		Play.Click("Root/UserInterFace/Bag/Hand");
-		Play.Wait(0.6f);
-		Play.Click("Root/UserInterFace/Bag/Panel/Item1");
-		Play.Click("Root/Seek/PanelObject/Item_151");
-		Play.Talk("密碼");
-		Play.Click("Root/TalkSys/ClickTalk");
-		Play.Wait(0.5f);
+		Play.OpenSafeWithKey();
 		Assert.Null(Play.Find("Root/TalkSys/Board/TalkBoard"));
 		Play.Dial("12061990");
 		Play.Click("Root/TalkSys/Game/Game001/Check");
@@ -469,13 +455,7 @@ public class JobTests
 		Assert.Equal(1, Play.GD.Flag[0].ST);
 
 		Play.Seeking();
-		Play.Click("Root/UserInterFace/Bag/Hand");
-		Play.Wait(0.6f);
-		Play.Click("Root/UserInterFace/Bag/Panel/Item1");
-		Play.Click("Root/Seek/PanelObject/Item_151");
-		Play.Talk("密碼");
-		Play.Click("Root/TalkSys/ClickTalk");
-		Play.Wait(0.5f);
+		Play.OpenSafeWithKey();
 		Play.Click("Root/TalkSys/Game/Game001/Cancel");
 		Play.Wait(0.5f);
 		Assert.Null(Play.Find("Root/TalkSys"));
@@ -487,12 +467,7 @@ public class JobTests
 	public void KeypadTakesDigitsUpToItsLengthAndChecksThem()
 	{
 		Play.Title();
-		for (int i = 0; i < 20; i++)
-		{
-			Play.Click("Title/RoomChocie1");
-			Play.Click("Title/RoomChocie2");
-		}
-		Play.Click("Title/RoomChocie3");
+		Play.UnlockRoomPicker();
 		Play.Click("Title/RoomChocie3");
 		Player.Exec("select Title/RoomChoice/Room 7");
 		Play.Click("Title/RoomChoice/OnRoomChocie");

@@ -131,6 +131,38 @@ static class Play
 	}
 
 	/// <summary>
+	/// The title's hidden buttons, as many times as the room picker asks but for the last press of
+	/// button 3.
+	/// </summary>
+	public static void UnlockRoomPicker()
+	{
+		for (int i = 0; i < 20; i++)
+		{
+			Click("Title/RoomChocie1");
+			Click("Title/RoomChocie2");
+		}
+		Click("Title/RoomChocie3");
+	}
+
+	/// <summary>
+	/// Seeking in room 1 with the key: the key is taken from the bag and used on the safe, whose
+	/// code lock opens.
+	/// </summary>
+	public static void OpenSafeWithKey()
+	{
+		if (GlobalSetting.core.CD.iUsingItem != "101")
+		{
+			Click("Root/UserInterFace/Bag/Hand");
+			Wait(0.6f);
+			Click("Root/UserInterFace/Bag/Panel/Item1");
+		}
+		Click("Root/Seek/PanelObject/Item_151");
+		Talk("密碼");
+		Click("Root/TalkSys/ClickTalk");
+		Wait(0.5f);
+	}
+
+	/// <summary>
 	/// Turns the code lock's eight slots to the digits given.
 	/// </summary>
 	public static void Dial(string code)
