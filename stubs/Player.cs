@@ -1,5 +1,5 @@
 // The host, in place of the engine's player: loads build scene 0 and plays the game from commands
-// read one a line on standard input (wait, click, key, select, set, show, quit; see README).
+// read one a line on standard input (wait, click, press, release, key, select, set, show, quit; see README).
 using System;
 using System.Globalization;
 using System.IO;
@@ -70,6 +70,13 @@ public static class Player
 				case "click":
 					Click(go);
 					break;
+				case "press":
+					Press(go);
+					Engine.Frame();
+					break;
+				case "release":
+					Release(go);
+					break;
 				case "key":
 					Input.keysDown.Add((KeyCode)Enum.Parse(typeof(KeyCode), word[1]));
 					Engine.Frame();
@@ -123,10 +130,28 @@ public static class Player
 	/// </summary>
 	public static void Click(GameObject go)
 	{
+		Press(go);
+		Release(go);
+	}
+
+	/// <summary>
+	/// Pointer down on the object.
+	/// </summary>
+	public static void Press(GameObject go)
+	{
+		EventTrigger trigger = go.GetComponent<EventTrigger>();
+		if (trigger != null)
+			EventTrigger.Call(go, trigger.PointerDown);
+	}
+
+	/// <summary>
+	/// Pointer up and click on the object, then one frame in which the mouse button is up.
+	/// </summary>
+	public static void Release(GameObject go)
+	{
 		EventTrigger trigger = go.GetComponent<EventTrigger>();
 		if (trigger != null)
 		{
-			EventTrigger.Call(go, trigger.PointerDown);
 			EventTrigger.Call(go, trigger.PointerUp);
 			EventTrigger.Call(go, trigger.PointerClick);
 		}
@@ -159,7 +184,7 @@ public static class Player
 
 	/// <summary>
 	/// The active objects under go (all roots when null): texts, pictures, alphas and dropdowns,
-	/// with "*" on what can be clicked; then the music.
+	/// with "*" on what can be clicked, and where the transform isn't the default; then the music.
 	/// </summary>
 	public static string Show(GameObject go)
 	{
@@ -184,6 +209,14 @@ public static class Player
 	public static string Visible(string text)
 	{
 		return Regex.Replace(text, "</?(color|size|b)(=[^>]*)?>", string.Empty);
+	}
+
+	/// <summary>
+	/// At most two decimals, without trailing zeros or a minus on zero.
+	/// </summary>
+	static string Number(float v)
+	{
+		return (Math.Round(v, 2) + 0.0).ToString("0.##", CultureInfo.InvariantCulture);
 	}
 
 	static void Show(StringBuilder sb, GameObject go, int depth)
@@ -216,6 +249,15 @@ public static class Player
 			if (c is Graphic && ((Graphic)c).color.a < 1f)
 				sb.Append(" (a=" + ((Graphic)c).color.a.ToString("0.##", CultureInfo.InvariantCulture) + ")");
 		}
+		Transform t = go.transform;
+		if (Number(t.localPosition.x) != "0" || Number(t.localPosition.y) != "0")
+			sb.Append(" at:" + Number(t.localPosition.x) + "," + Number(t.localPosition.y));
+		if (Number(t.localScale.x) != "1" || Number(t.localScale.y) != "1")
+			sb.Append(" scale:" + Number(t.localScale.x) + "," + Number(t.localScale.y));
+		Quaternion q = t.rotation;
+		string z = Number((float)(Math.Atan2(2 * (q.x * q.y + q.w * q.z), q.w * q.w - q.x * q.x + q.y * q.y - q.z * q.z) * 180 / Math.PI));
+		if (z != "0")
+			sb.Append(" rot:" + z);
 		sb.AppendLine();
 		foreach (Transform child in go.transform)
 			Show(sb, child.gameObject, depth + 1);

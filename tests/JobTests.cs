@@ -255,19 +255,20 @@ public class JobTests
 		Play.Click("Root/UserInterFace/Bag/Hand");
 		Play.Wait(0.6f);
 		Assert.Equal(0f, Play.Find("Root/UserInterFace/Bag/Panel").transform.localPosition.y);
-		Play.Click("Root/UserInterFace/Bag/Panel/Item1");
-		Play.Wait(0.3f);
-		Assert.Equal(446f, Play.Find("Root/UserInterFace/Bag/Panel").transform.localPosition.y);
-		Assert.Equal("101", GlobalSetting.core.CD.iUsingItem);
-		Assert.Equal("Item_101", Play.Get<RawImage>("Root/UserInterFace/Bag/Hand").texture.name);
-
-		GameObject slot = Play.Find("Root/UserInterFace/Bag/Panel/Item1");
-		UnityEngine.EventSystems.EventTrigger.Call(slot, slot.GetComponent<UnityEngine.EventSystems.EventTrigger>().PointerDown);
+		Player.Exec("press Root/UserInterFace/Bag/Panel/Item1");
 		Play.Wait(0.9f);
 		Assert.Null(Play.Find("Root/UserInterFace/Item_Info"));
 		Play.Wait(0.2f);
 		Assert.Equal("舊鑰匙", Play.Text("Root/UserInterFace/Item_Info/Name"));
+		Player.Exec("release Root/UserInterFace/Bag/Panel/Item1");
+		Assert.Equal("Item_200", Play.Get<RawImage>("Root/UserInterFace/Bag/Hand").texture.name);
 		Play.Click("Root/UserInterFace/Item_Info");
+		Player.Exec("press Root/UserInterFace/Bag/Panel/Item1");
+		Player.Exec("release Root/UserInterFace/Bag/Panel/Item1");
+		Play.Wait(0.3f);
+		Assert.Equal(446f, Play.Find("Root/UserInterFace/Bag/Panel").transform.localPosition.y);
+		Assert.Equal("101", GlobalSetting.core.CD.iUsingItem);
+		Assert.Equal("Item_101", Play.Get<RawImage>("Root/UserInterFace/Bag/Hand").texture.name);
 
 		Play.OpenSafeWithKey();
 		Play.Dial("12061991");
