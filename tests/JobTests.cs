@@ -108,6 +108,17 @@ public class JobTests
 		Assert.Equal(2, Play.GD.RoomID);
 		Assert.Equal("BG_02_00", Play.Get<RawImage>("Root/BackGround").texture.name);
 		Play.NoErrors();
+
+		Play.Title();
+		Play.UnlockRoomPicker();
+		Play.Click("Title/RoomChocie3");
+		Player.Exec("select Title/RoomChoice/Room 1");
+		Play.Click("Title/RoomChoice/OnRoomChocie");
+		Play.Wait(3);
+		Assert.Null(Play.Find("Root/Loading"));
+		Assert.Equal("BG_08_00", Play.Get<RawImage>("Root/BackGround").texture.name);
+		Assert.Equal("Item_200", Play.Get<RawImage>("Root/UserInterFace/Bag/Hand").texture.name);
+		Play.NoErrors();
 	}
 
 	[Fact]
