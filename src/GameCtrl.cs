@@ -347,7 +347,7 @@ public class GameCtrl : Link_Base{
 				}
 			}
 			if (GlobalSetting.core.bTestGame == true) {
-				GState.SetState ((int)STATE_START.SEEK_PROC , 1) ;
+				GState.SetState ((int)STATE_START.SEEK_PROC , 0) ;
 				// Forces sub-step 1 so the scripted mini-game test runs instead of a click.
 				GState.Content [(int)STATE_START.SEEK_PROC].ST = 1 ;
 			}

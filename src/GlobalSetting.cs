@@ -1178,6 +1178,7 @@ public class GlobalData
 		RoomID = 1;
 		SubRoomID = 0;
 		RoomST = 0;
+		isRoomLightOn = true;
 		Notebook.Clear();
 
 		ItemFlag.Clear();

@@ -50,9 +50,11 @@ public class TalkBoard : MonoBehaviour
         if (!vis)
         {
             cText.SetCharaName(" ");
-            // This CanvasGroup alpha is set to 0 when hiding, and is never set back to 1 here when
-            // showing.
             iImg.gameObject.GetComponent<CanvasGroup>().alpha = 0.0f;
+        }
+        else
+        {
+            iImg.gameObject.GetComponent<CanvasGroup>().alpha = 1.0f;
         }
     }
 

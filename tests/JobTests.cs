@@ -201,6 +201,7 @@ public class JobTests
 		Play.Click("Root/TalkSys/ClickTalk");
 		Play.Wait(0.1f);
 		Assert.Equal("深夜，雨聲不斷。\n我終於抵達了這間老旅店。", Play.Shown("Root/TalkSys/Board/TalkBoard/Text"));
+		Assert.Equal(1f, Play.Get<CanvasGroup>("Root/TalkSys/Board/TalkBoard/Frame").alpha);
 		Assert.Null(Play.Find("Root/TalkSys/Board/TalkBoard/NamePlate"));
 
 		Play.Talk("309號房");
@@ -516,6 +517,16 @@ public class JobTests
 		Assert.False(Play.GD.isRoomLightOn);
 		Play.Talk("燈又亮了");
 		Assert.Equal(0f, Play.Get<CanvasGroup>("Root/Seek/PanelLightMask").alpha);
+
+		Play.NewGame();
+		Play.Talk("停電了");
+		Play.Click("Root/UserInterFace/Menu");
+		Play.Click("Root/UserInterFace/MenuPanel/GotoTitle");
+		Play.Wait(2);
+		Play.Click("Title/Panel/NewGame");
+		Play.Click("Title/ReplayNewGame/OkReNewGame");
+		Play.Wait(2);
+		Assert.Equal(0f, Play.Get<CanvasGroup>("Root/Seek/PanelLightMask").alpha);
 		Play.NoErrors();
 	}
 
@@ -534,6 +545,12 @@ public class JobTests
 		Play.Click("Root/TalkSys/ClickTalk");
 		Play.Wait(0.5f);
 		Assert.NotNull(Play.Find("Root/TalkSys/Game/Game001"));
+		Play.Dial("12061991");
+		Play.Click("Root/TalkSys/Game/Game001/Check");
+		Play.Talk();
+		Play.Wait(1);
+		Assert.NotNull(Play.Find("Root/UserInterFace/Menu"));
+		Assert.NotNull(Play.Find("Root/Seek/PanelObject/Chara_1"));
 
 		Editer editer = Play.Editor();
 		editer.iTestGameOverMoreThenRoomID = 1;
