@@ -250,10 +250,12 @@ public static class Player
 				sb.Append(" (a=" + ((Graphic)c).color.a.ToString("0.##", CultureInfo.InvariantCulture) + ")");
 		}
 		Transform t = go.transform;
-		if (Number(t.localPosition.x) != "0" || Number(t.localPosition.y) != "0")
-			sb.Append(" at:" + Number(t.localPosition.x) + "," + Number(t.localPosition.y));
-		if (Number(t.localScale.x) != "1" || Number(t.localScale.y) != "1")
-			sb.Append(" scale:" + Number(t.localScale.x) + "," + Number(t.localScale.y));
+		string at = Number(t.localPosition.x) + "," + Number(t.localPosition.y);
+		if (at != "0,0")
+			sb.Append(" at:" + at);
+		string scale = Number(t.localScale.x) + "," + Number(t.localScale.y);
+		if (scale != "1,1")
+			sb.Append(" scale:" + scale);
 		Quaternion q = t.rotation;
 		string z = Number((float)(Math.Atan2(2 * (q.x * q.y + q.w * q.z), q.w * q.w - q.x * q.x + q.y * q.y - q.z * q.z) * 180 / Math.PI));
 		if (z != "0")

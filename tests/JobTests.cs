@@ -109,11 +109,7 @@ public class JobTests
 		Assert.Equal("BG_02_00", Play.Get<RawImage>("Root/BackGround").texture.name);
 		Play.NoErrors();
 
-		Play.Title();
-		Play.UnlockRoomPicker();
-		Play.Click("Title/RoomChocie3");
-		Player.Exec("select Title/RoomChoice/Room 1");
-		Play.Click("Title/RoomChoice/OnRoomChocie");
+		Play.PickRoom(1);
 		Play.Wait(3);
 		Assert.Null(Play.Find("Root/Loading"));
 		Assert.Equal("BG_08_00", Play.Get<RawImage>("Root/BackGround").texture.name);
@@ -479,11 +475,7 @@ public class JobTests
 	[Fact]
 	public void KeypadTakesDigitsUpToItsLengthAndChecksThem()
 	{
-		Play.Title();
-		Play.UnlockRoomPicker();
-		Play.Click("Title/RoomChocie3");
-		Player.Exec("select Title/RoomChoice/Room 7");
-		Play.Click("Title/RoomChoice/OnRoomChocie");
+		Play.PickRoom(7);
 		Play.Wait(1);
 		Play.Talk("密碼");
 		Play.Click("Root/TalkSys/ClickTalk");

@@ -145,6 +145,18 @@ static class Play
 	}
 
 	/// <summary>
+	/// From a new title, the hidden picker starts the room at that index of its list.
+	/// </summary>
+	public static void PickRoom(int index)
+	{
+		Title();
+		UnlockRoomPicker();
+		Click("Title/RoomChocie3");
+		Player.Exec("select Title/RoomChoice/Room " + index);
+		Click("Title/RoomChoice/OnRoomChocie");
+	}
+
+	/// <summary>
 	/// Seeking in room 1 with the key: the key is taken from the bag and used on the safe, whose
 	/// code lock opens.
 	/// </summary>
