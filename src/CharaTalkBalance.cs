@@ -236,8 +236,10 @@ public class CharaTalkBalance : MonoBehaviour {
                             break;
                         case "MID":
                             // With one character already on stage there is no middle gap, so a MID
-                            // entry only logs and loads no slot.
+                            // entry only logs, loads no slot and takes back the count and the flag.
                             GlobalSetting.core.Print("CharaTalkBalance AddChara Only One Chara At Stage But Want In From MID!!");
+                            iCount--;
+                            SetAnimOK();
                             break;
                         case "RIG":
                             iImage[1].gameObject.SetActive(true);
@@ -341,8 +343,8 @@ public class CharaTalkBalance : MonoBehaviour {
                             SetCharaColor(2, new Color(Set.Cb.r, Set.Cb.g, Set.Cb.b));
                             SetCharaColor(1, new Color(Set.Cb.r, Set.Cb.g, Set.Cb.b));
                             LoadCharaPic(0, id, Set.SizeM, rotate);
-                            // The old occupant of slot 0 is overwritten here. Only this newcomer
-                            // fades in, from alpha 0.
+                            // The old occupant of slot 0 and its expression are replaced here. Only
+                            // this newcomer fades in, from alpha 0.
                             iImage[0].color = new Color(1.0f, 1.0f, 1.0f, 0.0f);
 
                             LeanTween.value(this.gameObject, Move_T0, new Vector2(Set.MDx - Set.Dis, Set.MDy), new Vector2(Set.MDx, Set.MDy), Set.tt).setEase(LeanTweenType.linear);
@@ -409,8 +411,9 @@ public class CharaTalkBalance : MonoBehaviour {
     void LoadCharaPic(int tar, string id, float size, int rotate)
     {
         iImage[tar].gameObject.name = id;
-        // Only the portrait is loaded. The slot's face overlay keeps whatever texture, active
-        // state and name it had.
+        // Only the portrait is loaded. The slot's face overlay is hidden, so a newcomer starts
+        // without the expression of the character that held the slot before.
+        iFace[tar].gameObject.SetActive(false);
         iImage[tar].texture = ResourceTool.ImgPrefab.loadTexture("Pic/Chara/" + id);
         iImage[tar].transform.localScale = new Vector2(size, size);
         Quaternion q = iImage[tar].rectTransform.rotation;
@@ -529,6 +532,12 @@ public class CharaTalkBalance : MonoBehaviour {
             }
         }
 
+        // A name that is not on stage changes nothing.
+        if (no < 0)
+        {
+            return;
+        }
+
         // The count drops immediately, although the slot is only hidden visually once its fade
         // ends.
         iCount--;
@@ -643,6 +652,10 @@ public class CharaTalkBalance : MonoBehaviour {
             case 1:
                 LeanTween.value(this.gameObject, Alpha_T0, 1.0f, 0.0f, Set.tt).setOnComplete(SetAnimOK);
                 break;
+            case 0:
+                // Nothing on stage, so there is no fade to end the step.
+                SetAnimOK();
+                break;
         }
         iCount = 0;
     }
@@ -660,12 +673,15 @@ public class CharaTalkBalance : MonoBehaviour {
                     bAnim = true;
                     for (int n = 0; n < iImage.Length - 1; n++)
                     {
-                        // Pulls the next slot down into a transparent one and marks the source
-                        // transparent, so the gap moves toward slot 2. For example, with [A, gap,
-                        // C]: at n = 1, C is copied into slot 1 and slot 2 becomes the gap.
+                        // Pulls the next slot, with its expression, down into a transparent one
+                        // and marks the source transparent, so the gap moves toward slot 2. For
+                        // example, with [A, gap, C]: at n = 1, C is copied into slot 1 and slot 2
+                        // becomes the gap.
                         if (iImage[n].color.a == 0.0f)
                         {
                             CopyImg(iImage[n], iImage[n + 1]);
+                            CopyImg(iFace[n], iFace[n + 1]);
+                            iFace[n].gameObject.SetActive(iFace[n + 1].gameObject.activeSelf);
                             Color c = iImage[n + 1].color;
                             c.a = 0.0f;
                             iImage[n + 1].color = c;
@@ -681,13 +697,16 @@ public class CharaTalkBalance : MonoBehaviour {
                 {
                     // 1st 
                     bAnim = true;
-                    // Copies the first visible slot among 1 and 2 into slot 0. If slot 0 is the
-                    // survivor, no slot after it is visible and nothing is copied.
-                    for (int n = 1; n < iImage.Length; n++)
+                    // When slot 0 is the one that left, copies the first visible slot among 1
+                    // and 2 into slot 0, with its expression. If slot 0 is the survivor, nothing
+                    // is copied, so an unused slot never replaces it.
+                    for (int n = 1; n < iImage.Length && iImage[0].color.a == 0.0f; n++)
                     {
                         if (iImage[n].color.a != 0.0f)
                         {
                             CopyImg(iImage[0], iImage[n]);
+                            CopyImg(iFace[0], iFace[n]);
+                            iFace[0].gameObject.SetActive(iFace[n].gameObject.activeSelf);
                             break;
                         }
                     }

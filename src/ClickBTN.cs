@@ -11,14 +11,14 @@ public class ClickBTN : BTN_Base, IPointerClickHandler
 
     #region IPointerClickHandler implementation
     /// <summary>
-    /// Forwards the selected object to the scene controller. Clicks arriving with no controller set
+    /// Forwards the clicked object to the scene controller. Clicks arriving with no controller set
     /// are dropped.
     /// </summary>
     public void OnPointerClick(PointerEventData eventData)
     {
         if (Controller != null)
         {
-            Controller.BTNProc(eventData.selectedObject);
+            Controller.BTNProc(gameObject);
         }
     }
     #endregion

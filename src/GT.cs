@@ -395,6 +395,8 @@ public class GT : UnityEngine.Object
 	public string IntToMoney(int num)
 	{
 		string strMoney = num.ToString();
+		if (num >= 1000000000)
+			strMoney = strMoney.Insert(strMoney.Length - 9, ",");
 		if (num >= 1000000)
 			strMoney = strMoney.Insert(strMoney.Length - 6, ",");
 		if (num >= 1000)

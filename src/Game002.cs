@@ -15,10 +15,10 @@ public class Game002 : Game_Base
     {
         Ans = "1856";
         FadeIn();
-        ResetBoard();
-        // The cap runs after ResetBoard, so the first ResetBoard sees the uncapped value.
+        // The cap runs before ResetBoard, so the board never reaches past the eight images.
         if (PassLong > 8)
             PassLong = 8;
+        ResetBoard();
     }
 
     // Update is called once per frame

@@ -29,6 +29,7 @@ public class GameOver : MonoBehaviour {
         CurdStep = EndSteps[iidx];
         LastEndStep = EndSteps[iidx];
 		this.fadeIn();
+		SetTime();
 	}
 
 	public void fadeIn() {

@@ -607,7 +607,7 @@ public class GlobalSetting : Link_Base {
 				break;
 		}
 
-		if (Input.GetKeyDown(KeyCode.Escape))
+		if (Input.GetKeyDown(KeyCode.Escape) && !isShowApplicationWaitPopUp)
 		{ 
 			isShowApplicationWaitPopUp = true;
 			// The popup clears isShowApplicationWaitPopUp itself through AppQuit.ReturnGame or
@@ -1160,13 +1160,11 @@ public class GlobalData
 	/// <param name="noteData">data of notes</param>
 	public static Note newNote(string noteLabel, string noteData)
 	{
-		// The 12-hour "hh" without an AM/PM marker makes morning and evening timestamps look the
-		// same.
 		return new Note()
 		{
 	        noteLabel = noteLabel,
 			noteData = noteData,
-			noteTimestamp = System.DateTime.Now.ToString("yyyy/MM/dd hh:mm:ss")
+			noteTimestamp = System.DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss")
 		};
 	}
 
@@ -1219,7 +1217,7 @@ public class GlobalData
 		//內容
 		newNoteTMP.noteData = noteData;
 		//時間
-		newNoteTMP.noteTimestamp = System.DateTime.Now.ToString("yyyy/MM/dd hh:mm:ss");
+		newNoteTMP.noteTimestamp = System.DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss");
 		//紀錄地點
 		newNoteTMP.noteAt = GlobalSetting.core.getCurRoomForNotebook();
 		//放進List fot notebook

@@ -28,6 +28,7 @@ public class LoopPic2 : MonoBehaviour
             tPicNow.texture = tPicCase[0];
         }
         count = 0;
+        SetTime();
 
         isRunShow = true;
 
@@ -42,6 +43,7 @@ public class LoopPic2 : MonoBehaviour
             // Unlike Start, this has no empty-array check, so an empty tPicCase would throw here
             // on re-enable.
             tPicNow.texture = tPicCase[0];
+            SetTime();
             isRunShow = true;
             GlobalSetting.core.Print("-----------------------OnBecameVisible : " + count);
         }

@@ -94,10 +94,9 @@ public class MTextReader
 	{
 		for (int i = 0; i < Array.Length; i++)
 		{
-			// Stops at the first row too short to hold the column, so rows after it are never
-			// searched.
+			// Passes over a row too short to hold the column and searches the rows after it.
 			if (Array[i].Length <= inkey)
-				break;
+				continue;
 			if (Array[i][inkey] == sData)
 				return i;
 		}

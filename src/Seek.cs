@@ -213,11 +213,11 @@ public class Seek : MonoBehaviour
 
     public bool IsShow(string[] str)
     {
-        // Rows with columns up to H are checked; rows of MAX length or longer are rejected
-        // outright, so at most F1 to F3 are checked.
+        // Rows with columns up to H are checked; rows longer than MAX are rejected outright, so
+        // at most F1 to F3 are checked.
         if (str.Length > (int)ItemShow.H)
         {
-            if (str.Length >= (int)ItemShow.MAX)
+            if (str.Length > (int)ItemShow.MAX)
             {
                 return false;
             }

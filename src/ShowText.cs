@@ -54,7 +54,7 @@ public class ShowText : MonoBehaviour
             else
             {
                 int iStratPos = sResult.IndexOf("@");
-                string sInner = sResult.Substring(iStratPos, 2);
+                string sInner = sResult.Substring(iStratPos, Math.Min(2, sResult.Length - iStratPos));
                 sResult = sResult.Replace(sInner, string.Empty);
             }
         }
@@ -83,8 +83,8 @@ public class ShowText : MonoBehaviour
                         // visible character, up to six in a row.
                         while (string.Compare(getData(iCount), "@") == 0)
                         {
-                            // A string ending in "@" makes this index throw.
-                            string type = sData[iCount + 1].ToString();
+                            // A string ending in "@" gives an empty type, logged as unknown.
+                            string type = getData(iCount + 1);
 
                             switch (type)
                             {
@@ -135,7 +135,11 @@ public class ShowText : MonoBehaviour
                         if (string.Compare(getData(iCount), "@") != 0)
                         {
                             if (iCount >= sData.Length)
+                            {
+                                // The text ended on a control code: the line is finished.
+                                iState = 0;
                                 break;
+                            }
                             string iRePlace = sData[iCount].ToString();
                             // With no speaker name, every character is tinted #E5D48F, and a color
                             // code then wraps it again.

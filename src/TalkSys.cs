@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 using System.IO;
@@ -83,12 +84,18 @@ public class TalkSys : MonoBehaviour
             // Setting iPo to the last index means the next PROC step runs only the final line, so
             // a closing END or GAMEOVER line still fires.
             this.iPo = sData.Count - 1;
-            ClickTalk();
+            ClickBoard();
         }
         else
         {
             // Unlike SetEvent, this takes the name as written, with no folder prefix.
             MTextReader text = GT.ReadFile(sSkipToNext);
+            // A missing file is logged and the current script goes on.
+            if (text.Array == null)
+            {
+                this.dumpPrint("SkipToNext"," GState.m_State : " + STATE_DSP( this.state ) + " , iPo( " + this.iPo + " ) ,  Error : ReadFile :  SkipToNext File Not Found :" + sSkipToNext);
+                return;
+            }
             SetTalk(text.Array);
             cCharaBalance.Reset();
             cTalkBoard.Reset();
@@ -362,7 +369,7 @@ public class TalkSys : MonoBehaviour
 
 						this.state = (int)STATE.CHECKEND;
 						
-						GlobalSetting.core.aAudio.FadeIn( sData[iPo][1] , float.Parse( sData[iPo][2] ) );
+						GlobalSetting.core.aAudio.FadeIn( sData[iPo][1] , float.Parse( sData[iPo][2] , CultureInfo.InvariantCulture ) );
                     
                         break;
 					
@@ -378,7 +385,7 @@ public class TalkSys : MonoBehaviour
 						
                         state = (int)STATE.CHECKEND;
 
-						GlobalSetting.core.aAudio.PlaySE( sData[iPo][1] , float.Parse( sData[iPo][2] ) );
+						GlobalSetting.core.aAudio.PlaySE( sData[iPo][1] , float.Parse( sData[iPo][2] , CultureInfo.InvariantCulture ) );
                     
                         break;
 					
@@ -493,8 +500,13 @@ public class TalkSys : MonoBehaviour
 					case "EVENT":
 						
 						// Replaces the current script and returns before iPo++, because SetTalk
-						// has already reset iPo to 0 for the new lines.
+						// has already reset iPo to 0 for the new lines. A missing file is logged
+						// and the line is passed over.
 						MTextReader text = GT.ReadFile(sData[iPo][1]);
+						if (text.Array == null) {
+							this.dumpPrint("Update"," GState.m_State : " + STATE_DSP( this.state ) + " , iPo( " + this.iPo + " ) ,  Error : ReadFile :  EVENT File Not Found :" + sData[iPo][1]);
+							break;
+						}
 						SetTalk(text.Array);
 						this.cCharaBalance.Reset();
 						this.cTalkBoard.Reset();
@@ -652,10 +664,10 @@ public class TalkSys : MonoBehaviour
     {
         bool isNew = true;
         
-        // These early returns leave state as EFFECT with no tween queued, so the talk does not
-        // move on until something else changes state.
+        // A line too short, or with no process or image name, ends the step at once.
         if ( sProcess.Length < 3 )
         {
+            state = (int)STATE.CHECKEND;
             return;
         }
         
@@ -667,6 +679,7 @@ public class TalkSys : MonoBehaviour
                 
         if ( process == null || process.Length < 2 )
         {
+            state = (int)STATE.CHECKEND;
             return;
         }
         
@@ -676,6 +689,7 @@ public class TalkSys : MonoBehaviour
         
         if ( sImgName == null || sImgName.Length < 1 )
         {
+            state = (int)STATE.CHECKEND;
             return;
         }
 
@@ -766,7 +780,7 @@ public class TalkSys : MonoBehaviour
                 // 引数チェック
                 if (sProcess.Length != 10 )
                 {
-
+                    state = (int)STATE.CHECKEND;
                     return;
                 }
                 
@@ -907,7 +921,7 @@ public class TalkSys : MonoBehaviour
                 }
                 
                 LeanTween.scale( oImgObject.gameObject , new Vector3( xZoom , yZoom , 1 ) , fTime ).setEase(LeanTweenType.linear);
-                LeanTween.move( oImgObject.gameObject, new Vector3( ix , iy , 0 ) , fTime ).setEase(LeanTweenType.linear).setOnComplete(()=>{
+                LeanTween.moveLocal( oImgObject.gameObject, new Vector3( ix , iy , 0 ) , fTime ).setEase(LeanTweenType.linear).setOnComplete(()=>{
                     // 終了処理
                     state = (int)STATE.CHECKEND;
                    
@@ -924,6 +938,7 @@ public class TalkSys : MonoBehaviour
                  */
                 if ( sProcess.Length != 6 )
                 {
+                    state = (int)STATE.CHECKEND;
                     return;
                 }
                 
@@ -973,7 +988,7 @@ public class TalkSys : MonoBehaviour
                 // 引数チェック
                 if (sProcess.Length != 12 )
                 {
-
+                    state = (int)STATE.CHECKEND;
                     return;
                 }
                 
@@ -1025,6 +1040,11 @@ public class TalkSys : MonoBehaviour
                 LeanTween.reset();
                 state = (int)STATE.CHECKEND;
                 break;
+
+            // An unknown process ends the step with no change.
+            default:
+                state = (int)STATE.CHECKEND;
+                break;
             
 
         }
@@ -1060,7 +1080,7 @@ public class TalkSys : MonoBehaviour
 		// Event scripts are looked up under TextFile/Text/Event. If the file is missing, this logs
 		// the error and leaves the current script and state as they are.
 		MTextReader text = GT.ReadFile("TextFile/Text/Event/" + eventID);
-		if (text == null) {
+		if (text.Array == null) {
 			
 			this.dumpPrint("Update"," GState.m_State : " + STATE_DSP( this.state ) + " , iPo( " + this.iPo + " ) ,  Error : ReadFile :  SetEvent File Not Found :TextFile/Text/Event/" + eventID);
 

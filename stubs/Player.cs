@@ -158,8 +158,10 @@ public static class Player
 		Button button = go.GetComponent<Button>();
 		if (button != null)
 			EventTrigger.Call(go, button.onClick);
+		// As in the engine's event system, a click selects a button and clears the selection on
+		// anything else.
 		PointerEventData e = new PointerEventData();
-		e.selectedObject = go;
+		e.selectedObject = button != null ? go : null;
 		foreach (IPointerClickHandler h in go.GetComponents<IPointerClickHandler>())
 			Engine.Invoke(() => h.OnPointerClick(e));
 		Input.mouseUp = true;

@@ -609,6 +609,8 @@ public class JobTests
 		while (Play.Find("Title") == null)
 			Play.Wait(0.02f);
 		Play.Wait(0.02f);
+		Assert.Equal("Frame_0", Play.Get<RawImage>("Title/Opening").texture.name);
+		Play.Wait(0.2f);
 		Assert.Equal("Frame_1", Play.Get<RawImage>("Title/Opening").texture.name);
 		Play.Wait(0.2f);
 		Assert.Equal("Frame_2", Play.Get<RawImage>("Title/Opening").texture.name);

@@ -21,6 +21,15 @@ public class RuleTests
 		return GlobalSetting.core;
 	}
 
+	/// <summary>
+	/// The talk's character stage, empty, with GlobalSetting.core ready.
+	/// </summary>
+	static CharaTalkBalance Stage()
+	{
+		Core();
+		return GT.Instantiate("Prefab/TalkSys", "TalkSys").transform.Find("Board/CharaTalkBalance").GetComponent<CharaTalkBalance>();
+	}
+
 	[Fact]
 	public void SetStateStoresTheSubStepOnTheStateBeingLeft()
 	{
@@ -82,7 +91,7 @@ public class RuleTests
 	}
 
 	[Fact]
-	public void IsShowChecksTheFlagColumnsOfRowsUpToNineColumns()
+	public void IsShowChecksTheFlagColumnsOfRowsUpToTenColumns()
 	{
 		Core();
 		Seek seek = new GameObject().AddComponent<Seek>();
@@ -90,7 +99,9 @@ public class RuleTests
 		Assert.True(seek.IsShow(new[] { "0", "1", "0", "0", "1", "1" }));
 		Assert.False(seek.IsShow(new[] { "0", "101", "0", "0", "", "", "0", "1_=_1" }));
 		Assert.True(seek.IsShow(new[] { "0", "101", "0", "0", "", "", "0", "1_=_0", "2_<_1" }));
-		Assert.False(seek.IsShow(new[] { "0", "101", "0", "0", "", "", "0", "1_=_0", "2_=_0", "3_=_0" }));
+		Assert.True(seek.IsShow(new[] { "0", "101", "0", "0", "", "", "0", "1_=_0", "2_=_0", "3_=_0" }));
+		Assert.False(seek.IsShow(new[] { "0", "101", "0", "0", "", "", "0", "1_=_0", "2_=_0", "3_=_1" }));
+		Assert.False(seek.IsShow(new[] { "0", "101", "0", "0", "", "", "0", "1_=_0", "2_=_0", "3_=_0", "" }));
 	}
 
 	[Fact]
@@ -165,6 +176,15 @@ public class RuleTests
 		Play.Wait(0.02f);
 		Assert.Equal("<color=#E5D48F>a</color><color=#E5D48F>b</color>", text.tText.text);
 		Assert.Equal("他還是\n、過著", ShowText.processText("他@1還是@n、@r過著"));
+
+		foreach (string line in new[] { "ab@n", "ab@" })
+		{
+			text.SetData(line);
+			Play.Wait(0.1f);
+			Assert.True(text.GetClick(), line);
+		}
+		Assert.Equal("ab", ShowText.processText("a@rb@"));
+		Play.NoErrors();
 	}
 
 	[Fact]
@@ -220,9 +240,7 @@ public class RuleTests
 	[Fact]
 	public void StageLaysOutOneTwoAndThreeCharacters()
 	{
-		Core();
-		GameObject talk = GT.Instantiate("Prefab/TalkSys", "TalkSys");
-		CharaTalkBalance stage = talk.transform.Find("Board/CharaTalkBalance").GetComponent<CharaTalkBalance>();
+		CharaTalkBalance stage = Stage();
 		stage.AddChara(0, "LEF", "1");
 		Assert.True(stage.IsAnimWorking());
 		Play.Wait(0.2f);
@@ -265,6 +283,106 @@ public class RuleTests
 	}
 
 	[Fact]
+	public void StageStepsThatMoveNoOneStillEnd()
+	{
+		CharaTalkBalance stage = Stage();
+		stage.DelChara();
+		Assert.False(stage.IsAnimWorking());
+		stage.AddChara(0, "LEF", "1");
+		Play.Wait(0.2f);
+		stage.AddChara(0, "MID", "3");
+		Assert.False(stage.IsAnimWorking());
+		stage.DelChara("RIG", "3");
+		Assert.False(stage.IsAnimWorking());
+		stage.AddChara(0, "RIG", "3");
+		Play.Wait(0.2f);
+		Assert.Equal(new Vector2(-200, -130), stage.iImage[0].rectTransform.anchoredPosition);
+		Assert.Equal(new Vector2(170, -130), stage.iImage[1].rectTransform.anchoredPosition);
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void StageKeepsEachCharacterWithItsFace()
+	{
+		CharaTalkBalance stage = Stage();
+		Action<string[]> enter = ids =>
+		{
+			foreach (string id in ids)
+			{
+				stage.AddChara(0, "LEF", id);
+				Play.Wait(0.2f);
+			}
+		};
+		Action<string, string> leave = (move, id) =>
+		{
+			stage.DelChara(move, id);
+			Play.Wait(0.2f);
+			stage.SetCharaPosition();
+			Play.Wait(0.2f);
+		};
+		enter(new[] { "3", "1", "5" });
+		stage.SetFace("1", "2");
+		leave("LEF", "5");
+		Assert.Equal("1", stage.iImage[0].name);
+		Assert.True(stage.iFace[0].gameObject.activeSelf);
+		Assert.Equal("1_2", stage.iFace[0].texture.name);
+		Assert.Equal(1f, stage.iFace[0].color.a);
+		Assert.False(stage.iFace[1].gameObject.activeSelf);
+
+		stage.Reset();
+		enter(new[] { "5", "3", "1" });
+		stage.SetFace("1", "2");
+		enter(new[] { "7" });
+		Assert.False(stage.iFace[0].gameObject.activeSelf);
+
+		stage.Reset();
+		enter(new[] { "1" });
+		stage.AddChara(0, "RIG", "3");
+		Play.Wait(0.2f);
+		leave("RIG", "3");
+		Assert.Equal("1", stage.iImage[0].name);
+		Assert.Equal(new Vector2(0, -130), stage.iImage[0].rectTransform.anchoredPosition);
+
+		enter(new[] { "3" });
+		stage.SetFace("1", "2");
+		leave("LEF", "3");
+		Assert.Equal("1", stage.iImage[0].name);
+		Assert.True(stage.iFace[0].gameObject.activeSelf);
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void TalkGoesOnPastScriptsThatAreMissing()
+	{
+		Play.NewGame();
+		TalkSys talk = Play.Get<TalkSys>("Root/TalkSys");
+		talk.SetEvent("EVENT_NONE");
+		talk.SetTalk(new[] { new[] { "NEXT", "TextFile/Text/Event/EVENT_NONE" }, new[] { "EVENT", "TextFile/Text/Event/EVENT_NONE" }, new[] { "門外傳來腳步聲。" } });
+		Play.Talk("腳步聲");
+		Play.Click("Root/TalkSys/ClickTalkSkip");
+		Play.Wait(0.1f);
+		Assert.Equal("門外傳來腳步聲。", Play.Shown("Root/TalkSys/Board/TalkBoard/Text"));
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void GameOverShowsEachEndStepForItsTime()
+	{
+		Core();
+		GameObject[] steps = { new GameObject("End0"), new GameObject("End1") };
+		foreach (GameObject step in steps)
+			step.AddComponent<CanvasGroup>();
+		new GameObject("GameOver").AddComponent<GameOver>().EndSteps = steps;
+		Play.Wait(1);
+		Assert.True(steps[0].activeSelf);
+		Assert.False(steps[1].activeSelf);
+		Play.Wait(1.5f);
+		Assert.False(steps[0].activeSelf);
+		Assert.True(steps[1].activeSelf);
+		Play.NoErrors();
+	}
+
+	[Fact]
 	public void LoadingCountsOnlyLoadsThatOfferAnAd()
 	{
 		Play.Seeking();
@@ -297,11 +415,12 @@ public class RuleTests
 	}
 
 	[Fact]
-	public void ImageProcessEndsTheStepOnlyOnParsedArguments()
+	public void ImageProcessEndsEveryStepAndMovesWithinItsBoard()
 	{
 		Core();
 		TalkSys talk = GT.Instantiate("Prefab/TalkSys", "TalkSys").GetComponent<TalkSys>();
 		talk.enabled = false;
+		talk.transform.position = new Vector3(640, 360, 0);
 		FieldInfo state = typeof(TalkSys).GetField("state", BindingFlags.NonPublic | BindingFlags.Instance);
 		const int CHECKEND = 4, EFFECT = 5;
 		Func<string, int> run = line =>
@@ -317,13 +436,15 @@ public class RuleTests
 		Assert.Equal(1f, photo.color.a);
 		Assert.Equal(new Vector2(100, 50), ((RectTransform)photo.transform).sizeDelta);
 
-		Assert.Equal(EFFECT, run("ON"));
-		Assert.Equal(EFFECT, run("X,Photo"));
-		Assert.Equal(EFFECT, run("ON,Photo,0,0"));
+		Assert.Equal(EFFECT, run("MOVE,Photo,30,40,1,1,0.1"));
+		Play.Wait(0.1f);
+		Assert.Equal(CHECKEND, (int)state.GetValue(talk));
+		Assert.Equal(new Vector3(30, 40, 0), photo.transform.localPosition);
+
+		foreach (string line in new[] { "ON", "X,Photo", "ON,", "XX,Photo", "ON,Photo,0,0", "SCALE,Photo,1,1", "ZOOM_FADE,Photo" })
+			Assert.True(CHECKEND == run(line), line);
 		Assert.Equal(CHECKEND, run("ON,Photo,0,0,100,100,0,1,x"));
 		Assert.Equal(CHECKEND, run("OFF,Photo,1"));
-		Assert.Equal(EFFECT, run("SCALE,Photo,1,1"));
-		Assert.Equal(EFFECT, run("ZOOM_FADE,Photo"));
 		Assert.Equal(CHECKEND, run("MOVE,Other,0,0,1,1,0.5"));
 		Assert.Equal(CHECKEND, run("SCALE,Again,2,2,0.5"));
 		Assert.Equal(CHECKEND, run("DELETE,Photo"));

@@ -85,12 +85,12 @@ public static class LeanTween
 	}
 
 	/// <summary>
-	/// From the object's position when the tween starts.
+	/// From the object's local position when the tween starts.
 	/// </summary>
-	public static LTDescr move(GameObject gameObject, Vector3 to, float time)
+	public static LTDescr moveLocal(GameObject gameObject, Vector3 to, float time)
 	{
-		Vector3 from = gameObject.transform.position;
-		return Add(gameObject, time, (end, k) => gameObject.transform.position = end ? to : from + (to - from) * k);
+		Vector3 from = gameObject.transform.localPosition;
+		return Add(gameObject, time, (end, k) => gameObject.transform.localPosition = end ? to : from + (to - from) * k);
 	}
 
 	public static void pauseAll()
