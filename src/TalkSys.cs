@@ -1078,11 +1078,12 @@ public class TalkSys : MonoBehaviour
 	public void SetEvent (string eventID)
 	{
 		// Event scripts are looked up under TextFile/Text/Event. If the file is missing, this logs
-		// the error and leaves the current script and state as they are.
+		// the error and sets an empty script, so the talk closes and seeking goes on.
 		MTextReader text = GT.ReadFile("TextFile/Text/Event/" + eventID);
 		if (text.Array == null) {
 			
 			this.dumpPrint("Update"," GState.m_State : " + STATE_DSP( this.state ) + " , iPo( " + this.iPo + " ) ,  Error : ReadFile :  SetEvent File Not Found :TextFile/Text/Event/" + eventID);
+			SetTalk(new string[0][]);
 
         }else{
 			

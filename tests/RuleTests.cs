@@ -356,12 +356,15 @@ public class RuleTests
 	{
 		Play.NewGame();
 		TalkSys talk = Play.Get<TalkSys>("Root/TalkSys");
-		talk.SetEvent("EVENT_NONE");
 		talk.SetTalk(new[] { new[] { "NEXT", "TextFile/Text/Event/EVENT_NONE" }, new[] { "EVENT", "TextFile/Text/Event/EVENT_NONE" }, new[] { "門外傳來腳步聲。" } });
 		Play.Talk("腳步聲");
 		Play.Click("Root/TalkSys/ClickTalkSkip");
 		Play.Wait(0.1f);
 		Assert.Equal("門外傳來腳步聲。", Play.Shown("Root/TalkSys/Board/TalkBoard/Text"));
+		talk.SetEvent("EVENT_NONE");
+		Play.Wait(4);
+		Assert.Null(Play.Find("Root/TalkSys"));
+		Assert.Equal("Seek", GlobalSetting.core.aAudio.sCurMU);
 		Play.NoErrors();
 	}
 
