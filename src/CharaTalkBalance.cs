@@ -422,8 +422,8 @@ public class CharaTalkBalance : MonoBehaviour {
     }
 
     /// <summary>
-    /// Sets the expression of the character whose slot name equals id. The id must match a slot
-    /// name, because the found index is used directly to index iFace.
+    /// Sets the expression of the character whose slot name equals id. An id that matches no slot
+    /// changes nothing.
     /// </summary>
     public void SetFace(string id, string Faceid)
     {
@@ -435,6 +435,11 @@ public class CharaTalkBalance : MonoBehaviour {
                 no = n;
                 break;
             }
+        }
+
+        if (no < 0)
+        {
+            return;
         }
 
         switch (Faceid)

@@ -294,6 +294,7 @@ public class RuleTests
 		Assert.False(stage.IsAnimWorking());
 		stage.DelChara("RIG", "3");
 		Assert.False(stage.IsAnimWorking());
+		stage.SetFace("3", "2");
 		stage.AddChara(0, "RIG", "3");
 		Play.Wait(0.2f);
 		Assert.Equal(new Vector2(-200, -130), stage.iImage[0].rectTransform.anchoredPosition);
