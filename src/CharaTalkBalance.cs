@@ -615,13 +615,6 @@ public class CharaTalkBalance : MonoBehaviour {
                 }
                 break;
         }
-
-        // Keeps the count from going negative when removing from an empty stage.
-        if (iCount < 0)
-        {
-            iCount = 0;
-        }
-
     }
 
     // remove all of character
