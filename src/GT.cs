@@ -418,7 +418,7 @@ public class GT : UnityEngine.Object
 	/// <summary>
 	/// FileMode.Create overwrites any existing file; the data passed in is returned as is.
 	/// </summary>
-	public static T Seialize<T>(string filename, T data)
+	public static T Serialize<T>(string filename, T data)
 	{
 		using (FileStream stream = new FileStream(filename, FileMode.Create))
 		{

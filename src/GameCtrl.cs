@@ -463,9 +463,9 @@ public class GameCtrl : Link_Base{
 	#region ActList
 	private void ResetActList ( string roomID , string subroomID){
 		// Quotes and whitespace are split out so each field is a bare token.
-		char[] spliter = {' ' , '\t' , '\r' , '\"'} ;
+		char[] splitter = {' ' , '\t' , '\r' , '\"'} ;
 
-		MTextReader tmpText = GT.ReadFile ("TextFile/Data/Room/Act/ItemAct_" + roomID,spliter);
+		MTextReader tmpText = GT.ReadFile ("TextFile/Data/Room/Act/ItemAct_" + roomID,splitter);
 		ActList.Clear ();
 		for (int i = 0; i < tmpText.Array.Length; i++) {
 			// Rows with fewer than four fields are skipped.
@@ -485,10 +485,10 @@ public class GameCtrl : Link_Base{
 	private void FlagProc(string[] command){
 		// Command holds flag/value pairs after two leading fields, e.g. 6 fields give 2 changes at
 		// indices 2/3 and 4/5.
-		int tmpFlagChagneNum = ( command.Length - 2 ) / 2 ;
+		int tmpFlagChangeNum = ( command.Length - 2 ) / 2 ;
 		string[] tmpName ;
 
-		for (int j = 0; j< tmpFlagChagneNum; j++) {
+		for (int j = 0; j< tmpFlagChangeNum; j++) {
 			// A flag token is "F" followed by its ID, compared against each flag's ID as text;
 			// unknown IDs change nothing.
 			tmpName = command [2 + j*2].Split ("F" [0]);
@@ -612,7 +612,7 @@ public class GameCtrl : Link_Base{
 			default :
 				// Resolving the click switches to SEEK_PROC, so the GETITEM case below still runs
 				// this frame.
-				ChackAct (obj.name) ;
+				CheckAct (obj.name) ;
 				string[] tmpSeekName = obj.name.Split ("_" [0]);
 				switch (tmpSeekName [0]) {
 					case "GETITEM" :
@@ -663,7 +663,7 @@ public class GameCtrl : Link_Base{
 	/// <summary>
 	/// Only names starting with "Chara" or "Item" start an act; any other name is ignored.
 	/// </summary>
-	public void ChackAct ( string name) {
+	public void CheckAct ( string name) {
 		string[] tmpTarget ;
 
 		tmpTarget = name.Split ("_" [0]);

@@ -178,7 +178,7 @@ public class GlobalSetting : Link_Base {
 	public bool isShowTitleAllBtn = true;
 
 	public class Config {
-		public const int AD_NEED_RUN_AFFER_SKIP_TIMES = 3;
+		public const int AD_NEED_RUN_AFTER_SKIP_TIMES = 3;
 
 		public const int AD_NEED_SHOW_WAIT_SECONDS = 2;
 
@@ -193,9 +193,9 @@ public class GlobalSetting : Link_Base {
 		public const bool DebugWindow = false;
 
 		/// <summary>
-		/// The audio max velumen.
+		/// The audio max volume.
 		/// </summary>
-		public const float AudioMaxVelume = 0.5f;
+		public const float AudioMaxVolume = 0.5f;
 
 		/// <summary>
 		/// The LIGH t_ MAS k_ ALPHA.
@@ -456,7 +456,7 @@ public class GlobalSetting : Link_Base {
 		case "GlobalData":
   		// Only the "GlobalData" name writes anything; any other filename does nothing except clear
   		// isNewGame.
-  		GT.Seialize<GlobalData>(sDataPath+"/"+filename+".xml", GD );
+  		GT.Serialize<GlobalData>(sDataPath+"/"+filename+".xml", GD );
 		break;
 		}	
 	}

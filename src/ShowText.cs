@@ -53,8 +53,8 @@ public class ShowText : MonoBehaviour
             }
             else
             {
-                int iStratPos = sResult.IndexOf("@");
-                string sInner = sResult.Substring(iStratPos, Math.Min(2, sResult.Length - iStratPos));
+                int iStartPos = sResult.IndexOf("@");
+                string sInner = sResult.Substring(iStartPos, Math.Min(2, sResult.Length - iStartPos));
                 sResult = sResult.Replace(sInner, string.Empty);
             }
         }
@@ -140,33 +140,33 @@ public class ShowText : MonoBehaviour
                                 iState = 0;
                                 break;
                             }
-                            string iRePlace = sData[iCount].ToString();
+                            string sRePlace = sData[iCount].ToString();
                             // With no speaker name, every character is tinted #E5D48F, and a color
                             // code then wraps it again.
                             if (tName.text.Length < 1)
                             {
-                                iRePlace = "<color=#E5D48F>" + iRePlace + "</color>";
+                                sRePlace = "<color=#E5D48F>" + sRePlace + "</color>";
                             }
                             switch (sColor)
                             {
                                 case "w":
                                     break;
                                 case "r":
-                                    iRePlace = "<color=red>" + iRePlace + "</color>";
+                                    sRePlace = "<color=red>" + sRePlace + "</color>";
                                     break;
                                 case "g":
-                                    iRePlace = "<color=#00aa00ff>" + iRePlace + "</color>";
+                                    sRePlace = "<color=#00aa00ff>" + sRePlace + "</color>";
                                     break;
                                 case "b":
-                                    iRePlace = "<color=blue>" + iRePlace + "</color>";
+                                    sRePlace = "<color=blue>" + sRePlace + "</color>";
                                     break;
                                 // "h" is never stored by the command switch above, so this case
                                 // only runs if sColor is set some other way.
                                 case "h":
-                                    iRePlace = "<color=#E5D48F>" + iRePlace + "</color>";
+                                    sRePlace = "<color=#E5D48F>" + sRePlace + "</color>";
                                     break;
                                 case "o":
-                                    iRePlace = "<color=#ffa500ff>" + iRePlace + "</color>";
+                                    sRePlace = "<color=#ffa500ff>" + sRePlace + "</color>";
                                     break;
                                 default:
                                     break;
@@ -176,16 +176,16 @@ public class ShowText : MonoBehaviour
                                 case "x":
                                     break;
                                 case "y":
-                                    iRePlace = "<size=" + Text_Size1 + ">" + iRePlace + "</size>";
+                                    sRePlace = "<size=" + Text_Size1 + ">" + sRePlace + "</size>";
                                     break;
                                 case "z":
-                                    iRePlace = "<size=" + Text_Size2 + ">" + iRePlace + "</size>";
+                                    sRePlace = "<size=" + Text_Size2 + ">" + sRePlace + "</size>";
                                     break;
                                 default:
                                     break;
                             }
                             // Each character gets its own color and size tags.
-                            tText.text += iRePlace;
+                            tText.text += sRePlace;
                             ++iCount;
                         }
                     }
@@ -291,9 +291,9 @@ public class ShowText : MonoBehaviour
 
     public void updateFadeIn(float val)
     {
-        Color tempOBJ = this.GetComponent<RawImage>().color;
-        tempOBJ.a = val;
-        this.GetComponent<RawImage>().color = tempOBJ;
+        Color tempColor = this.GetComponent<RawImage>().color;
+        tempColor.a = val;
+        this.GetComponent<RawImage>().color = tempColor;
     }
 
     public void FadeOut()

@@ -22,8 +22,8 @@ public class TalkReview : MonoBehaviour {
     public void runTalkReview(List<TalkItem> oTalkList)
     {
         // Sorted by idx, newest first; this sorts the caller's list in place.
-        System.Comparison<TalkItem> comparsion = (x, y) => (-1) * x.idx.CompareTo(y.idx);
-        oTalkList.Sort(comparsion);
+        System.Comparison<TalkItem> comparison = (x, y) => (-1) * x.idx.CompareTo(y.idx);
+        oTalkList.Sort(comparison);
         //清除Item
         foreach (Transform child in ItemContent.transform)
         {
@@ -40,11 +40,11 @@ public class TalkReview : MonoBehaviour {
 
             //更改Content區塊大小
             Vector2 oldsize = ItemContent.GetComponent<RectTransform>().sizeDelta;
-            float fTest = itemPic.GetComponent<RectTransform>().rect.height;
+            float fItemHeight = itemPic.GetComponent<RectTransform>().rect.height;
             // The content area only grows, to item count times item height; it never shrinks.
-            if (oldsize.y <= (oTalkList.Count*fTest))
+            if (oldsize.y <= (oTalkList.Count*fItemHeight))
             {
-                ItemContent.GetComponent<RectTransform>().sizeDelta = new Vector2(oldsize.x, (oTalkList.Count * fTest));
+                ItemContent.GetComponent<RectTransform>().sizeDelta = new Vector2(oldsize.x, (oTalkList.Count * fItemHeight));
             }
             
         }

@@ -713,9 +713,9 @@ public class TalkSys : MonoBehaviour
         {
             // 新規の場合
             
-            Sprite oTexture2D = (Sprite)ResourceTool.ImgPrefab.loadSprite(IMG_PATH +"/" + sImgName );
+            Sprite oSprite = (Sprite)ResourceTool.ImgPrefab.loadSprite(IMG_PATH +"/" + sImgName );
 
-            Debug.Log("oTexture2D :" + oTexture2D );
+            Debug.Log("oSprite :" + oSprite );
             
             // A new image is given only a sprite and a parent here. Its position and size come
             // from ON or ZOOM_FADE.
@@ -727,7 +727,7 @@ public class TalkSys : MonoBehaviour
             oImgObject.transform.SetParent( cBG2.gameObject.transform );
                         
             Image i = oImgObject.AddComponent<Image>();                                                    
-            i.overrideSprite = oTexture2D;
+            i.overrideSprite = oSprite;
             
             // 新規オブジェクトは辞書に追加
             imgDictionary.Add( sImgName , oImgObject );
@@ -1201,7 +1201,7 @@ public class TalkSys : MonoBehaviour
 			return;
 		}
 		
-		if (IsAcseptClick())
+		if (IsAcceptClick())
 		{
             ClickBoard();
 		}
@@ -1212,7 +1212,7 @@ public class TalkSys : MonoBehaviour
     
 	public void ClickTalkSkip()
 	{
-	    if ( IsAcseptClick() )
+	    if ( IsAcceptClick() )
         {
          	// A length over 1 means a NEXT target is set. Any one-character name would be ignored.
          	if (sSkipToNext.Length > 1)
@@ -1243,7 +1243,7 @@ public class TalkSys : MonoBehaviour
 		
 		}
 	} 
-    public bool IsAcseptClick()
+    public bool IsAcceptClick()
     {
        
         return this.cTalkBoard.GetClick();
