@@ -196,8 +196,8 @@ public class GT : UnityEngine.Object
 	/// </summary>
 	public static void SetOBJOutOfScreen(GameObject obj)
 	{
-		if (obj.transform.position.z != (int)GT.Config.Disable)
-			SetPositionZ(obj, (int)GT.Config.Disable);
+		if (obj.transform.position.z != GT.Config.Disable)
+			SetPositionZ(obj, GT.Config.Disable);
 	}
 
 	public static void SetPositionZ(GameObject obj, float z)
@@ -285,7 +285,6 @@ public class GT : UnityEngine.Object
 			return tempM.GetString(id, leng).Replace("\\n", "\n");
 		}
 		Debug.Log("*****GetText error!!! : " + tempb);
-		tempM = null;
 		return string.Empty;
 	}
 
@@ -300,7 +299,6 @@ public class GT : UnityEngine.Object
 			return tempM.Array[num][0];
 		}
 		Debug.Log("*****GetText error!!! : " + tempb);
-		tempM = null;
 		return string.Empty;
 	}
 
@@ -313,7 +311,6 @@ public class GT : UnityEngine.Object
 			return tempM.GetString(id, language).Replace("\\n", "\n");
 		}
 		Debug.Log("*****GetText error!!! : " + tempb);
-		tempM = null;
 		return string.Empty;
 	}
 
@@ -343,8 +340,7 @@ public class GT : UnityEngine.Object
 			}
 			else
 			{
-				char[] lineBreak = new char[] { '\n' };
-				if (str[i] == lineBreak[0])
+				if (str[i] == '\n')
 					l = 0;
 				else
 					l++;
@@ -373,8 +369,7 @@ public class GT : UnityEngine.Object
 			}
 			else
 			{
-				char[] lineBreak = new char[] { '\n' };
-				if (str[i] == lineBreak[0])
+				if (str[i] == '\n')
 					l = 0;
 				else
 					l++;
@@ -456,7 +451,7 @@ public class GT : UnityEngine.Object
 	public static GameObject Instantiate(string path, string name)
 	{
 		GameObject temp = Resources.Load(path) as GameObject;
-		temp = Instantiate(temp) as GameObject;
+		temp = Instantiate(temp);
 		// An empty name keeps the name Unity gives the clone.
 		if (name.Length > 0)
 			temp.name = name;
@@ -491,7 +486,7 @@ public class GT : UnityEngine.Object
 	public static GameObject Instantiate(string path, string name, Transform Parent)
 	{
 		GameObject temp = Resources.Load(path) as GameObject;
-		temp = Instantiate(temp) as GameObject;
+		temp = Instantiate(temp);
 		if (name.Length > 0)
 			temp.name = name;
 		temp.transform.SetParent(Parent);

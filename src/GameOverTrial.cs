@@ -13,10 +13,9 @@ public class GameOverTrial : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		string iUrl = "Pic/Ending/googleplay";
 		// The image is optional; without it only the music and title flag are set.
 		if (DownAppImg) {
-			DownAppImg.texture = ResourceTool.ImgPrefab.loadTexture(iUrl);
+			DownAppImg.texture = ResourceTool.ImgPrefab.loadTexture("Pic/Ending/googleplay");
 		}
 
 		// Set before returning to the title so the title shows all its buttons.

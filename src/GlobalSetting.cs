@@ -612,7 +612,7 @@ public class GlobalSetting : Link_Base {
 			isShowApplicationWaitPopUp = true;
 			// The popup clears isShowApplicationWaitPopUp itself through AppQuit.ReturnGame or
 			// GotoMainTitle; until then Update_Game does nothing.
-			GT.Instantiate("Prefab/" + "AppQuit", "AppQuit");
+			GT.Instantiate("Prefab/AppQuit", "AppQuit");
 		}
 	}
 
@@ -662,7 +662,7 @@ public class GlobalSetting : Link_Base {
 			ResetRoot();
 
 		GameObject.Destroy(GameOBJ[1]);
-		GameOBJ[1] = GT.Instantiate("Prefab/" + "GameCtrl","GameCtrl");
+		GameOBJ[1] = GT.Instantiate("Prefab/GameCtrl","GameCtrl");
 		GState.SetState((int)STATE_START.WAIT, 0);
 	}
 

@@ -36,7 +36,6 @@ public class Loading : MonoBehaviour
             iSel = sBG.Length - 1;
         iBG.texture = Resources.Load("Pic/BG/" + sBG[iSel]) as Texture;
 
-        iSel = 1;
         // The int overload of Range excludes the maximum, so the index is always valid; entries
         // are parsed as ints, so they must stay numeric.
         iRandom = UnityEngine.Random.Range(0, sChar.Length);

@@ -66,8 +66,6 @@ public class LoadingAD : MonoBehaviour
             iSel = sBG.Length - 1;
         iBG.texture = ResourceTool.ImgPrefab.loadTexture("Pic/BG/" + sBG[iSel]);
 
-        iSel = 1;
-       
         iRandom = UnityEngine.Random.Range(0, sChar.Length);
         iSel = Int32.Parse(sChar[iRandom]);
         iChara.texture = ResourceTool.ImgPrefab.loadTexture("Pic/Chara/" + iSel);
@@ -132,7 +130,6 @@ public class LoadingAD : MonoBehaviour
         // InvalidCastException.
         GameCtrl oGameCtrl = (GameCtrl)GlobalSetting.core.GetController();
         oGameCtrl.DelLoading = true;
-        oGameCtrl = null;
         GlobalSetting.core.isCloseADLoading = true;
     }
 

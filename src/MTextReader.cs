@@ -34,8 +34,7 @@ public class MTextReader
 	/// </summary>
 	public bool LoadTextFile(string sFileName, char[] trims)
 	{
-		string fileName = sFileName;
-		TextAsset binAsset = Resources.Load(fileName, typeof(TextAsset)) as TextAsset;
+		TextAsset binAsset = Resources.Load(sFileName, typeof(TextAsset)) as TextAsset;
 		if (binAsset == null)
 		{
 			Debug.LogError("*****LoadFile Failed :" + sFileName);
@@ -139,9 +138,7 @@ public class MTextReader
 			return string.Empty;
 		}
 
-		string temp = Array[tempNum][num];
-
-		return temp;
+		return Array[tempNum][num];
 	}
 	/// <summary>
 	/// Finds the ID column and the target column by name in the header row, then the row whose ID

@@ -28,8 +28,7 @@ public class Seek : MonoBehaviour
             // again.
             if (Text.Array[i][(int)ItemShow.SRID] == SubRoomID.ToString())
             {
-                string[] ary = Text.Array[i];
-                ItemShowRule.Add(ary);
+                ItemShowRule.Add(Text.Array[i]);
             }
         }
     }

@@ -34,7 +34,7 @@ public class TalkSys : MonoBehaviour
 	public CharaTalkBalance cCharaBalance;//　キャラの立ち絵と吹き出しとインイベントした時のイベント処理
 	public TalkBoard cTalkBoard;//　台詞ボード
     public BG2 cBG2;// 背景画像群
-	private string IMG_PATH = string.Format("Pic/Img");
+	private string IMG_PATH = "Pic/Img";
     private string sSkipToNext = String.Empty;
 	private GameObject oImgObject;
 
@@ -290,7 +290,7 @@ public class TalkSys : MonoBehaviour
                             GameObject.Destroy(gGame);                
                         }
 
-						gGame = GT.Instantiate ("Prefab/Game/" + sData[iPo][1] , sData[iPo][1] , this.tGame.transform );
+						gGame = GT.Instantiate ("Prefab/Game/" + sData[iPo][1] , sData[iPo][1] , this.tGame );
 
 						// 1 is GAMERESULT.PLAY. The loaded game is expected to report its outcome
 						// through SetGame.
@@ -650,7 +650,7 @@ public class TalkSys : MonoBehaviour
         if (oImgObject == null)
              return;
         
-        Color col = (Color)oImgObject.GetComponent<Image>().color;
+        Color col = oImgObject.GetComponent<Image>().color;
 
         col.a = val;
 
@@ -713,7 +713,7 @@ public class TalkSys : MonoBehaviour
         {
             // 新規の場合
             
-            Sprite oSprite = (Sprite)ResourceTool.ImgPrefab.loadSprite(IMG_PATH +"/" + sImgName );
+            Sprite oSprite = ResourceTool.ImgPrefab.loadSprite(IMG_PATH +"/" + sImgName );
 
             Debug.Log("oSprite :" + oSprite );
             
@@ -821,7 +821,7 @@ public class TalkSys : MonoBehaviour
                     (oImgObject.transform as RectTransform).sizeDelta = new Vector2(iw,ih);
                 }
                 // Alpha変化
-                LeanTween.value( oImgObject.gameObject , setSpriteAlpha , alphaFrom , alphaTo , fTime ).setEase(LeanTweenType.linear).setOnComplete( ()=>{                    
+                LeanTween.value( oImgObject , setSpriteAlpha , alphaFrom , alphaTo , fTime ).setEase(LeanTweenType.linear).setOnComplete( ()=>{                    
                      // 終了処理
                      state = (int)STATE.CHECKEND;
                 }) ;                
@@ -855,7 +855,7 @@ public class TalkSys : MonoBehaviour
                 }
 
                 // Alpha変化
-                LeanTween.value( oImgObject.gameObject , setSpriteAlpha , alphaFrom , alphaTo , fTime ).setEase(LeanTweenType.linear).setOnComplete( ()=>{
+                LeanTween.value( oImgObject , setSpriteAlpha , alphaFrom , alphaTo , fTime ).setEase(LeanTweenType.linear).setOnComplete( ()=>{
                      // 終了処理
                      state = (int)STATE.CHECKEND;
                      oImgObject.SetActive( false ); // 非表示
@@ -920,8 +920,8 @@ public class TalkSys : MonoBehaviour
                     return;
                 }
                 
-                LeanTween.scale( oImgObject.gameObject , new Vector3( xZoom , yZoom , 1 ) , fTime ).setEase(LeanTweenType.linear);
-                LeanTween.moveLocal( oImgObject.gameObject, new Vector3( ix , iy , 0 ) , fTime ).setEase(LeanTweenType.linear).setOnComplete(()=>{
+                LeanTween.scale( oImgObject , new Vector3( xZoom , yZoom , 1 ) , fTime ).setEase(LeanTweenType.linear);
+                LeanTween.moveLocal( oImgObject, new Vector3( ix , iy , 0 ) , fTime ).setEase(LeanTweenType.linear).setOnComplete(()=>{
                     // 終了処理
                     state = (int)STATE.CHECKEND;
                    
@@ -964,7 +964,7 @@ public class TalkSys : MonoBehaviour
                     state = (int)STATE.CHECKEND;
                     return;
                 }                
-                LeanTween.scale( oImgObject.gameObject , new Vector3( xZoom , yZoom , 1 ) , fTime ).setEase(LeanTweenType.linear).setOnComplete(()=>{
+                LeanTween.scale( oImgObject , new Vector3( xZoom , yZoom , 1 ) , fTime ).setEase(LeanTweenType.linear).setOnComplete(()=>{
                     // 終了処理
                     state = (int)STATE.CHECKEND;
                    
@@ -1025,8 +1025,8 @@ public class TalkSys : MonoBehaviour
                 oImgObject.transform.localScale = new Vector3( zoomfrom , zoomfrom , zoomfrom );
                 (oImgObject.transform as RectTransform).sizeDelta = new Vector2(iw,ih);
                 
-                LeanTween.scale( oImgObject.gameObject , new Vector3( zoomto , zoomto , zoomto ) , fTime ).setEase(LeanTweenType.linear);
-                LeanTween.value( oImgObject.gameObject , setSpriteAlpha , alphaFrom , alphaTo , fTime ).setEase(LeanTweenType.linear).setOnComplete( ()=>{                    
+                LeanTween.scale( oImgObject , new Vector3( zoomto , zoomto , zoomto ) , fTime ).setEase(LeanTweenType.linear);
+                LeanTween.value( oImgObject , setSpriteAlpha , alphaFrom , alphaTo , fTime ).setEase(LeanTweenType.linear).setOnComplete( ()=>{                    
                      // 終了処理
                      state = (int)STATE.CHECKEND;
                 }) ;                
@@ -1154,8 +1154,7 @@ public class TalkSys : MonoBehaviour
 
 		for (int i = 0; i < data.Length; i++) {
 
-			string[] tmp = data[i];
-            sData.Add( tmp ); 
+            sData.Add( data[i] ); 
 		
 		}
 
