@@ -59,17 +59,17 @@ public class Audio : MonoBehaviour {
 
 		if(aMU.isPlaying == true)
 		{	//  -> -> 0.5 0.5   <--> 0.5 0.0   || 0.0 0.5
-			// Fades out from 0.5 to 0, swaps the clip, then fades back in over the same time, so a
-			// crossfade takes twice the time. 0.5 is the ceiling, matching Config.AudioMaxVolume.
-			LeanTween.value(gameObject, updateFade, 0.5f, 0.0f, time).setEase(LeanTweenType.linear).setOnComplete( ()=>{
+			// Fades out from AudioMaxVolume to 0, swaps the clip, then fades back in over the same
+			// time, so a crossfade takes twice the time.
+			LeanTween.value(gameObject, updateFade, GlobalSetting.Config.AudioMaxVolume, 0.0f, time).setEase(LeanTweenType.linear).setOnComplete( ()=>{
 						PlayMU(id);
-						LeanTween.value(this.gameObject, updateFade, 0.0f, 0.5f, time).setEase(LeanTweenType.linear);
+						LeanTween.value(this.gameObject, updateFade, 0.0f, GlobalSetting.Config.AudioMaxVolume, time).setEase(LeanTweenType.linear);
 					} );
 		}
 		else{
 
 			PlayMU(id);
-			LeanTween.value(gameObject, updateFade, 0.0f, 0.5f, time).setEase(LeanTweenType.linear);
+			LeanTween.value(gameObject, updateFade, 0.0f, GlobalSetting.Config.AudioMaxVolume, time).setEase(LeanTweenType.linear);
 
 		}
 	}

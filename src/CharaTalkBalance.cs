@@ -909,41 +909,41 @@ public class CharaTalkBalance : MonoBehaviour {
     void Size_T2(Vector2 vec2) { iImage[2].transform.localScale = vec2; }
 
     /// <summary>
-    /// Size tween for one slot, lasting 0.2 seconds (the same as Set.tt). It starts from the
-    /// current scale. Indices other than 0 to 2 are ignored.
+    /// Size tween for one slot, lasting Set.tt. It starts from the current scale. Indices other
+    /// than 0 to 2 are ignored.
     /// </summary>
     void Anim_Size(int target, Vector2 to)
     {
         switch (target)
         {
             case 0:
-                LeanTween.value(this.gameObject, Size_T0, new Vector2(iImage[target].transform.localScale.x, iImage[target].transform.localScale.y), to, 0.2f).setEase(LeanTweenType.linear);
+                LeanTween.value(this.gameObject, Size_T0, new Vector2(iImage[target].transform.localScale.x, iImage[target].transform.localScale.y), to, Set.tt).setEase(LeanTweenType.linear);
                 break;
             case 1:
-                LeanTween.value(this.gameObject, Size_T1, new Vector2(iImage[target].transform.localScale.x, iImage[target].transform.localScale.y), to, 0.2f).setEase(LeanTweenType.linear);
+                LeanTween.value(this.gameObject, Size_T1, new Vector2(iImage[target].transform.localScale.x, iImage[target].transform.localScale.y), to, Set.tt).setEase(LeanTweenType.linear);
                 break;
             case 2:
-                LeanTween.value(this.gameObject, Size_T2, new Vector2(iImage[target].transform.localScale.x, iImage[target].transform.localScale.y), to, 0.2f).setEase(LeanTweenType.linear);
+                LeanTween.value(this.gameObject, Size_T2, new Vector2(iImage[target].transform.localScale.x, iImage[target].transform.localScale.y), to, Set.tt).setEase(LeanTweenType.linear);
                 break;
         }
     }
 
     /// <summary>
-    /// Move tween for one slot, starting from its current anchored position and lasting 0.2
-    /// seconds. Indices other than 0 to 2 are ignored.
+    /// Move tween for one slot, starting from its current anchored position and lasting Set.tt.
+    /// Indices other than 0 to 2 are ignored.
     /// </summary>
     void Anim_Move(int target, Vector2 to)
     {
         switch (target)
         {
             case 0:
-                LeanTween.value(this.gameObject, Move_T0, new Vector2(iImage[target].rectTransform.anchoredPosition.x, iImage[target].rectTransform.anchoredPosition.y), to, 0.2f).setEase(LeanTweenType.linear);
+                LeanTween.value(this.gameObject, Move_T0, new Vector2(iImage[target].rectTransform.anchoredPosition.x, iImage[target].rectTransform.anchoredPosition.y), to, Set.tt).setEase(LeanTweenType.linear);
                 break;
             case 1:
-                LeanTween.value(this.gameObject, Move_T1, new Vector2(iImage[target].rectTransform.anchoredPosition.x, iImage[target].rectTransform.anchoredPosition.y), to, 0.2f).setEase(LeanTweenType.linear);
+                LeanTween.value(this.gameObject, Move_T1, new Vector2(iImage[target].rectTransform.anchoredPosition.x, iImage[target].rectTransform.anchoredPosition.y), to, Set.tt).setEase(LeanTweenType.linear);
                 break;
             case 2:
-                LeanTween.value(this.gameObject, Move_T2, new Vector2(iImage[target].rectTransform.anchoredPosition.x, iImage[target].rectTransform.anchoredPosition.y), to, 0.2f).setEase(LeanTweenType.linear);
+                LeanTween.value(this.gameObject, Move_T2, new Vector2(iImage[target].rectTransform.anchoredPosition.x, iImage[target].rectTransform.anchoredPosition.y), to, Set.tt).setEase(LeanTweenType.linear);
                 break;
         }
     }

@@ -41,21 +41,21 @@ public class GameCtrl : Link_Base{
 	/// </summary>
 	public string STATE_DSP(int st){
 		switch (st) {
-		case 0 :
+		case (int)STATE_START.INIT :
 			return "INIT" ;
-		case 1 :
+		case (int)STATE_START.LOAD :
 			return "LOAD" ;
-		case 2 :
+		case (int)STATE_START.ROOMSETTING :
 			return "ROOMSETTING" ;
-		case 3 :
+		case (int)STATE_START.SINARIO1 :
 			return "SINARIO1"  ;
-		case 4 :
+		case (int)STATE_START.SEEK :
 			return "SEEK" ;
-		case 5 :
+		case (int)STATE_START.SEEK_PROC :
 			return "SEEK_PROC" ;
-		case 6 :
+		case (int)STATE_START.ENDING :
 			return "ENDING" ;
-		case 7 :
+		case (int)STATE_START.MAX :
 			return "MAX" ;
 		default :
 			return "NONE" ;
@@ -115,7 +115,7 @@ public class GameCtrl : Link_Base{
 		GState.m_State = (int)STATE_START.INIT ;
 		GameOBJ = new GameObject[(int)OBJG.MAX] ;
 		// Minimum seconds the loading screen stays up, measured from the timer reset in Init.
-		fLoadingSec = 1.5f ;
+		fLoadingSec = GlobalSetting.Config.Min_LoadingSec ;
 	}
 	// Update is called once per frame
 	void Update () {
@@ -153,7 +153,7 @@ public class GameCtrl : Link_Base{
 
 		// The loading object is removed only when both the minimum time has passed and the
 		// ad-loading close flag is set; either alone keeps it up.
-		if (GT.CompTime (0, fLoadingSec) == true && DelLoading == true ) {
+		if (GT.CompTime ((int)GT.SETTIME.Loading, fLoadingSec) == true && DelLoading == true ) {
 			if (GlobalSetting.core.isCloseADLoading == true) {
 				DelLoading = false ;
 				GlobalSetting.core.isLoading = false ;
@@ -181,13 +181,13 @@ public class GameCtrl : Link_Base{
 	#endregion
 	#region Init
 	private void Init (){
-		// Starts the timer slot 0 that the loading-screen check in Update compares against.
-		GT.SetTime (0) ;
+		// Starts the loading timer that the loading-screen check in Update compares against.
+		GT.SetTime ((int)GT.SETTIME.Loading) ;
 		if (GlobalSetting.core.isTestLoadingAD) {
 			GlobalSetting.core.isFirstLoadinfAD =false ;
 		}
-		// Slot 1 is OBJG.Loading; Update destroys it once loading may close.
-		GameOBJ[1] = GT.Instantiate("Prefab/LoadingAD","Loading",GlobalSetting.core.Root) ;
+		// Update destroys the loading screen once loading may close.
+		GameOBJ[(int)OBJG.Loading] = GT.Instantiate("Prefab/LoadingAD","Loading",GlobalSetting.core.Root) ;
 		GlobalSetting.core.isLoading = true ;
 		// Select 0 takes the room from the Editer component; 3 skips loading the save; any other
 		// value goes through Load first.
@@ -242,11 +242,11 @@ public class GameCtrl : Link_Base{
 		bool canPlay = GlobalSetting.core.checkTrialCanPlay ();
 		dumpPrint("RoomSetting---" , " GState.m_State : "+STATE_DSP(GState.m_State) + ", ST ( "+ GState.Content[GState.m_State].ST 
 			+ " ) checkTrialCanPlay ( " + canPlay 
-			+ " )  isTrial ( " + true 
+			+ " )  isTrial ( " + GlobalSetting.isTrial 
 			+ " )  , RoomID( " + GlobalSetting.core.GD.RoomID.ToString() 
 			+ " ) , SubRoomID( " + GlobalSetting.core.GD.SubRoomID
 			+ " ) , RoomST( " + GlobalSetting.core.GD.RoomST
-			+ " ) , iTrialRoomID( " + 5 
+			+ " ) , iTrialRoomID( " + GlobalSetting.iTrialRoomID 
 			+" )~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~"
 			+"RoomSetting..........................................."
 		) ;
@@ -451,7 +451,7 @@ public class GameCtrl : Link_Base{
 
 	#region Ending
 	private void Ending () {
-		dumpPrint ("Ending----------------------------------------------" , "  GState.m_State : " + STATE_DSP(GState.m_State) + " , ST ( " + GState.Content[GState.m_State].ST + " ) isTrial ( "+ true +" )  , RoomID( " + GlobalSetting.core.GD.RoomID.ToString() + " ) , iTrialRoomID( " + 5 + " )");
+		dumpPrint ("Ending----------------------------------------------" , "  GState.m_State : " + STATE_DSP(GState.m_State) + " , ST ( " + GState.Content[GState.m_State].ST + " ) isTrial ( "+ GlobalSetting.isTrial +" )  , RoomID( " + GlobalSetting.core.GD.RoomID.ToString() + " ) , iTrialRoomID( " + GlobalSetting.iTrialRoomID + " )");
         GlobalSetting.core.SaveUserData();
         GlobalSetting.core.iRePlay++;
 			// Loads the trial ending scene; the save and replay counter are updated first so they
@@ -559,19 +559,19 @@ public class GameCtrl : Link_Base{
 					GState.SetState ((int)STATE_START.ENDING) ;
 				}
 				else {
-					GameOBJ[1] = GT.Instantiate("Prefab/LoadingAD","Loading",GlobalSetting.core.Root) ;
+					GameOBJ[(int)OBJG.Loading] = GT.Instantiate("Prefab/LoadingAD","Loading",GlobalSetting.core.Root) ;
 					GlobalSetting.core.isLoading = true;
 
 				}
 			break ;
 			case "Game_OK":
-				GameOBJ[(int)OBJG.TalkSys].GetComponent<TalkSys>().SetGame(2) ;
+				GameOBJ[(int)OBJG.TalkSys].GetComponent<TalkSys>().SetGame((int)TalkSys.GAMERESULT.COMP) ;
 				break ;
 			case "Game_Fail" :
-				GameOBJ[(int)OBJG.TalkSys].GetComponent<TalkSys>().SetGame(3) ;
+				GameOBJ[(int)OBJG.TalkSys].GetComponent<TalkSys>().SetGame((int)TalkSys.GAMERESULT.FAIL) ;
 				break ;
 			case "Game_Cancel" :
-				GameOBJ[(int)OBJG.TalkSys].GetComponent<TalkSys>().SetGame(4) ;
+				GameOBJ[(int)OBJG.TalkSys].GetComponent<TalkSys>().SetGame((int)TalkSys.GAMERESULT.CANCEL) ;
 				break ;
 			case "Game_Over" :
 					GState.SetState ((int)STATE_START.ENDING , 0) ;

@@ -36,7 +36,7 @@ public class Game_Base : MonoBehaviour {
 	{
 		// Tweens alpha from 0 to 1 over 3 seconds; state becomes 1 only once the fade has
 		// finished.
-		LeanTween.value(this.gameObject, UpdateFadeIn ,0, 1 , 3).setEase(LeanTweenType.easeOutCubic).setOnComplete(()=>{state=1;});
+		LeanTween.value(this.gameObject, UpdateFadeIn ,0, 1 , GlobalSetting.Config.GameFadeIn).setEase(LeanTweenType.easeOutCubic).setOnComplete(()=>{state=1;});
 	}
 
 	/// <summary>

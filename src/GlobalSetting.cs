@@ -113,7 +113,7 @@ public class GlobalSetting : Link_Base {
 		// load.
 		if (core.isTestLoadingAD) {
 			core.isShowAd = true;
-			LoadingAD.iLoadingADAndShowAD = 3;
+			LoadingAD.iLoadingADAndShowAD = Config.AD_NEED_RUN_AFTER_SKIP_TIMES;
 		}
 	}
 
@@ -538,10 +538,10 @@ public class GlobalSetting : Link_Base {
 		{
 			// GameOBJ is only allocated in Start, so this branch needs an earlier core that has
 			// already run Start.
-			GameObject.Destroy(core.GameOBJ[0]);					//Root
-			core.GameOBJ[0] = new GameObject();
-			core.GameOBJ[0].name = "Root";
-			core.Root = core.GameOBJ[0].transform;
+			GameObject.Destroy(core.GameOBJ[(int)OBJG.Root]);
+			core.GameOBJ[(int)OBJG.Root] = new GameObject();
+			core.GameOBJ[(int)OBJG.Root].name = "Root";
+			core.Root = core.GameOBJ[(int)OBJG.Root].transform;
 
 
 			if(bEditer == true ){
@@ -661,8 +661,8 @@ public class GlobalSetting : Link_Base {
 		GD.init();
 			ResetRoot();
 
-		GameObject.Destroy(GameOBJ[1]);
-		GameOBJ[1] = GT.Instantiate("Prefab/GameCtrl","GameCtrl");
+		GameObject.Destroy(GameOBJ[(int)OBJG.Interface]);
+		GameOBJ[(int)OBJG.Interface] = GT.Instantiate("Prefab/GameCtrl","GameCtrl");
 		GState.SetState((int)STATE_START.WAIT, 0);
 	}
 
@@ -701,7 +701,7 @@ public class GlobalSetting : Link_Base {
 				GState.Content[GState.m_State].AddST();
 				break;
 			case 1:
-				GameOBJ[1] = GT.Instantiate("Prefab/LOGO","LOGO");
+				GameOBJ[(int)OBJG.Interface] = GT.Instantiate("Prefab/LOGO","LOGO");
 				fTimeFlag = Config.LogoSec;			//show 時間
 				GState.Content[GState.m_State].AddST();
 				break;
@@ -712,8 +712,8 @@ public class GlobalSetting : Link_Base {
 				//delect and next list
 				if(fTimeFlag < 0f)
 				{
-					Destroy(GameOBJ[1]);
-					GameOBJ[1] = null;
+					Destroy(GameOBJ[(int)OBJG.Interface]);
+					GameOBJ[(int)OBJG.Interface] = null;
 					GState.Content[GState.m_State].AddST();
 				}
 				break;
@@ -747,13 +747,13 @@ public class GlobalSetting : Link_Base {
 				break;
 			case 1:
 				aAudio.PlayMU("Title");
-				Destroy(GameOBJ[1]);
-				GameOBJ[1] = null;
+				Destroy(GameOBJ[(int)OBJG.Interface]);
+				GameOBJ[(int)OBJG.Interface] = null;
 				// Unloads the logo or game assets before the title is loaded, to keep peak memory
 				// down.
 				Resources.UnloadUnusedAssets();
 				System.GC.Collect(); 
-				GameOBJ[1] = GT.Instantiate("Prefab/Title","Title");
+				GameOBJ[(int)OBJG.Interface] = GT.Instantiate("Prefab/Title","Title");
 				GState.Content[GState.m_State].AddST();
 				break;
 			// WAIT in sub-step 2 does nothing; leaving the title happens through StartGame, called
@@ -795,12 +795,12 @@ public class GlobalSetting : Link_Base {
 			// Forces the next PrepareAD call to skip the ad, so the first loading screen after
 			// entering play shows none.
 			isFirstLoadinfAD = true;
-			Destroy(GameOBJ[1]);
-			GameOBJ[1] = null;
+			Destroy(GameOBJ[(int)OBJG.Interface]);
+			GameOBJ[(int)OBJG.Interface] = null;
 			Resources.UnloadUnusedAssets();
 			System.GC.Collect(); 
 
-			GameOBJ[1] = GT.Instantiate("Prefab/GameCtrl","GameCtrl");
+			GameOBJ[(int)OBJG.Interface] = GT.Instantiate("Prefab/GameCtrl","GameCtrl");
 			// WAIT is not handled in Update_Game; from here GameCtrl drives the game.
 			GState.SetState((int)STATE_START.WAIT, 0);
 
@@ -832,24 +832,24 @@ public class GlobalSetting : Link_Base {
 		public void ResetRoot2()
 		{
 
-			if(GameOBJ[0] != null)
+			if(GameOBJ[(int)OBJG.Root] != null)
 			{
-				GameObject.Destroy(GameOBJ[0]);
+				GameObject.Destroy(GameOBJ[(int)OBJG.Root]);
 			}
-			GameOBJ[0] = new GameObject();
-			GameOBJ[0].name = "Root";
-			Root = GameOBJ[0].transform;
+			GameOBJ[(int)OBJG.Root] = new GameObject();
+			GameOBJ[(int)OBJG.Root].name = "Root";
+			Root = GameOBJ[(int)OBJG.Root].transform;
 		}
 
 		public void ResetRoot()
 		{
 			// The new Root is created before the old one is destroyed, so Root is never null in
 			// between; Destroy is deferred to the end of the frame anyway.
-			GameObject Tmp = GameOBJ[0];
+			GameObject Tmp = GameOBJ[(int)OBJG.Root];
 
-			GameOBJ[0] = new GameObject();
-			GameOBJ[0].name = "Root";
-			Root = GameOBJ[0].transform;
+			GameOBJ[(int)OBJG.Root] = new GameObject();
+			GameOBJ[(int)OBJG.Root].name = "Root";
+			Root = GameOBJ[(int)OBJG.Root].transform;
 			Destroy(Tmp);
 		}
 
@@ -861,10 +861,10 @@ public class GlobalSetting : Link_Base {
 
 			// The old root is destroyed after the swap. Passing in the current root object would
 			// destroy it.
-			GameObject Tmp = GameOBJ[0];
-			GameOBJ[0] = newRoot;
-			GameOBJ[0].name = "Root";
-			Root = GameOBJ[0].transform;
+			GameObject Tmp = GameOBJ[(int)OBJG.Root];
+			GameOBJ[(int)OBJG.Root] = newRoot;
+			GameOBJ[(int)OBJG.Root].name = "Root";
+			Root = GameOBJ[(int)OBJG.Root].transform;
 			Destroy(Tmp);
 		}
 

@@ -50,7 +50,7 @@ public class LoadingAD : MonoBehaviour
             iLoadingADAndShowAD++;
         }
         
-        if (iLoadingADAndShowAD < 3) 
+        if (iLoadingADAndShowAD < GlobalSetting.Config.AD_NEED_RUN_AFTER_SKIP_TIMES) 
         {
             bResult = false;
         }
@@ -84,7 +84,7 @@ public class LoadingAD : MonoBehaviour
             AdWillShowPanel.SetActive(true);
             
             LeanTween.value(gameObject, UpdateFadeIn, 0.0f, 1.0f, 1.0f).setEase(LeanTweenType.easeOutCubic);
-            StartCoroutine(ShowADWaitForSeconds(2));
+            StartCoroutine(ShowADWaitForSeconds(GlobalSetting.Config.AD_NEED_SHOW_WAIT_SECONDS));
         }
         else 
         {

@@ -149,8 +149,8 @@ public class Seek : MonoBehaviour
                     iChar.texture = ResourceTool.ImgPrefab.loadTexture("Pic/Chara/" + Item.ID);
                     iChar.SetNativeSize();
 
-                    // For characters, columns 4 and 5 are scale factors rather than pixel sizes.
-                    Item.obj.transform.localScale = new Vector2(float.Parse(ItemShowRule[i][4]), float.Parse(ItemShowRule[i][5]));
+                    // For characters, columns W and H are scale factors rather than pixel sizes.
+                    Item.obj.transform.localScale = new Vector2(float.Parse(ItemShowRule[i][(int)ItemShow.W]), float.Parse(ItemShowRule[i][(int)ItemShow.H]));
                     // Characters start hidden and are shown through SetRoomCharaActive.
                     Item.obj.SetActive(false);
                 }
@@ -273,7 +273,7 @@ public class Seek : MonoBehaviour
         else
         {
             // The room is dimmed to 30% visibility when the light is off.
-            PanelLightMask.GetComponent<CanvasGroup>().alpha = 0.7f;
+            PanelLightMask.GetComponent<CanvasGroup>().alpha = GlobalSetting.Config.LIGHT_MASK_ALPHA;
         }
     }
 

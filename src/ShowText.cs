@@ -67,7 +67,7 @@ public class ShowText : MonoBehaviour
     {
         switch (iState)
         {
-            case 1:
+            case (int)STATE.SHOW:
                 int iPreventDeadloop = 0;
                 while (true)
                 {
@@ -137,7 +137,7 @@ public class ShowText : MonoBehaviour
                             if (iCount >= sData.Length)
                             {
                                 // The text ended on a control code: the line is finished.
-                                iState = 0;
+                                iState = (int)STATE.START;
                                 break;
                             }
                             string sRePlace = sData[iCount].ToString();
@@ -191,7 +191,7 @@ public class ShowText : MonoBehaviour
                     }
                     if (iCount >= sData.Length)
                     {
-                        iState = 0;
+                        iState = (int)STATE.START;
                         break;
                     }
                     // Without skip, one character is shown per frame slice; with skip, the loop
@@ -224,10 +224,10 @@ public class ShowText : MonoBehaviour
     {
         switch (iState)
         {
-            case 0:
+            case (int)STATE.START:
                 return true;
 
-            case 1:
+            case (int)STATE.SHOW:
                 bSkip = true;
                 return false;
 

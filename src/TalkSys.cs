@@ -159,7 +159,7 @@ public class TalkSys : MonoBehaviour
                         // Holds on this line for up to 1.5 seconds by returning without moving
                         // iPo, so the same line is tried again next frame until the time check
                         // passes.
-                        if ( GT.CompTime(0, 1.5f) == false ) {
+                        if ( GT.CompTime((int)GT.SETTIME.Loading, GlobalSetting.Config.Min_LoadingSec) == false ) {
 							
 							return;
                         
@@ -292,9 +292,8 @@ public class TalkSys : MonoBehaviour
 
 						gGame = GT.Instantiate ("Prefab/Game/" + sData[iPo][1] , sData[iPo][1] , this.tGame );
 
-						// 1 is GAMERESULT.PLAY. The loaded game is expected to report its outcome
-						// through SetGame.
-						this.iGameResult = 1;
+						// The loaded game is expected to report its outcome through SetGame.
+						this.iGameResult = (int)GAMERESULT.PLAY;
 						
 						this.cCharaBalance.gameObject.SetActive( false );
 						this.cTalkBoard.Reset();
@@ -444,7 +443,7 @@ public class TalkSys : MonoBehaviour
 						this.cBG2.SetBG( sData[iPo][1] );
 						// The 2-second linear fade of BG2 holds state in EFFECT. Only the
 						// completion callback moves on to CHECKEND.
-						LeanTween.value(this.gameObject, updateBG2FadeIn, 0.0f,1.0f,2.0f).setEase(LeanTweenType.linear).setOnComplete( ()=>{
+						LeanTween.value(this.gameObject, updateBG2FadeIn, 0.0f,1.0f,GlobalSetting.Config.BG2FadeIn).setEase(LeanTweenType.linear).setOnComplete( ()=>{
 							
 							this.state = (int)STATE.CHECKEND;
 							this.cBG2.SetBlackAlpha(1);
@@ -459,7 +458,7 @@ public class TalkSys : MonoBehaviour
 					case "BGOUT":
 						
 						this.state = (int)STATE.EFFECT;
-						LeanTween.value(this.gameObject, updateBG2FadeIn, 1.0f,0.0f,2.0f).setEase(LeanTweenType.linear).setOnComplete( ()=>{
+						LeanTween.value(this.gameObject, updateBG2FadeIn, 1.0f,0.0f,GlobalSetting.Config.BG2FadeIn).setEase(LeanTweenType.linear).setOnComplete( ()=>{
 							
 							this.state = (int)STATE.CHECKEND;
 						});
@@ -474,7 +473,7 @@ public class TalkSys : MonoBehaviour
 						// The black layer is cleared first, then BG2 fades out, so the screen ends
 						// fully clear rather than black.
 						this.cBG2.SetBlackAlpha(0);
-						LeanTween.value(this.gameObject, updateBG2FadeIn,1.0f,0.0f,2.0f).setEase(LeanTweenType.linear).setOnComplete( ()=>{
+						LeanTween.value(this.gameObject, updateBG2FadeIn,1.0f,0.0f,GlobalSetting.Config.BG2FadeIn).setEase(LeanTweenType.linear).setOnComplete( ()=>{
 							
 							this.state = (int)STATE.CHECKEND;
 							
@@ -530,7 +529,7 @@ public class TalkSys : MonoBehaviour
 						
 						// Resets the timer, moves to the given room, advances TimePo and starts at
 						// sub-room 0 and room state 0 before telling the controller.
-						GT.SetTime(0);
+						GT.SetTime((int)GT.SETTIME.Loading);
 
 						GlobalSetting.core.GD.RoomID = int.Parse(sData[iPo][1]);
 

@@ -33,7 +33,7 @@ public class Title : Link_Base {
 		gRoomChoice.SetActive (false);
 
 		// start game
-		LeanTween.value(this.gameObject,Alpha,0,1,1.5f).setOnComplete(GameStart);
+		LeanTween.value(this.gameObject,Alpha,0,1,GlobalSetting.Config.TitleSec).setOnComplete(GameStart);
 
 		// Press counters for unlocking the room picker. They are reset only here.
 		iRoomChoiceClick1 =
@@ -157,9 +157,9 @@ public class Title : Link_Base {
 	{
 		
 		GlobalSetting.core.Print ("DspTextSlow("+GlobalSetting.core.GetTextSpeed()+").................................");
-		if (GlobalSetting.core.GetTextSpeed () != 0)
+		if (GlobalSetting.core.GetTextSpeed () != (int)GlobalSetting.TEXT_SPEED.SLOW)
 		{
-			GlobalSetting.core.SetTextSpeed (0);
+			GlobalSetting.core.SetTextSpeed ((int)GlobalSetting.TEXT_SPEED.SLOW);
 			Vector2 vec = gSetBTN3.transform.localPosition;
 			vec.x = 125;
 			gSetBTN3.transform.localPosition = vec;
@@ -171,8 +171,8 @@ public class Title : Link_Base {
 	{
 		
 		GlobalSetting.core.Print ("DspTextNormal("+GlobalSetting.core.GetTextSpeed()+").................................");
-		if (GlobalSetting.core.GetTextSpeed () != 1) {
-			GlobalSetting.core.SetTextSpeed (1);
+		if (GlobalSetting.core.GetTextSpeed () != (int)GlobalSetting.TEXT_SPEED.NORMAL) {
+			GlobalSetting.core.SetTextSpeed ((int)GlobalSetting.TEXT_SPEED.NORMAL);
 			Vector2 vec = gSetBTN3.transform.localPosition;
 			vec.x = 210;
 			gSetBTN3.transform.localPosition = vec;
@@ -185,9 +185,9 @@ public class Title : Link_Base {
 
 		
 		GlobalSetting.core.Print ("DspTextFast("+GlobalSetting.core.GetTextSpeed()+").................................");
-		if (GlobalSetting.core.GetTextSpeed () != 2)
+		if (GlobalSetting.core.GetTextSpeed () != (int)GlobalSetting.TEXT_SPEED.FAST)
 		{
-			GlobalSetting.core.SetTextSpeed (2);
+			GlobalSetting.core.SetTextSpeed ((int)GlobalSetting.TEXT_SPEED.FAST);
 			Vector2 vec = gSetBTN3.transform.localPosition;
 			vec.x = 300;
 			gSetBTN3.transform.localPosition = vec;
@@ -320,15 +320,15 @@ public class Title : Link_Base {
 		GlobalSetting.core.Print ("Setup DspTextSpeed("+GlobalSetting.core.GetTextSpeed()+").................................");
 		vec = gSetBTN3.transform.localPosition;
 		switch (GlobalSetting.core.GetTextSpeed()) {
-		case 0:
+		case (int)GlobalSetting.TEXT_SPEED.SLOW:
 			vec.x = 125;
 			gSetBTN3.transform.localPosition = vec;
 			break;
-		case 1:
+		case (int)GlobalSetting.TEXT_SPEED.NORMAL:
 			vec.x = 210;
 			gSetBTN3.transform.localPosition = vec;
 			break;
-		case 2:
+		case (int)GlobalSetting.TEXT_SPEED.FAST:
 			vec.x = 300;
 			gSetBTN3.transform.localPosition = vec;
 			break;

@@ -92,9 +92,9 @@ public class UserInterFace : MonoBehaviour
 		case "2":
 		case "3":
 		case "4":
-			// A hold of 1 second on timer 2 opens the item info. Clearing target makes the
+			// A hold of 1 second on the bag timer opens the item info. Clearing target makes the
 			// following MouseUp a no-op, so a long press never also counts as a click.
-			if (GT.CompTime (2, 1f)) {
+			if (GT.CompTime ((int)GT.SETTIME.Bag, 1f)) {
 				OpenItemInfo(target);
 				target = string.Empty;
 			}
@@ -250,9 +250,9 @@ public class UserInterFace : MonoBehaviour
 	/// </summary>
 	public void DspTextSlow()
 	{
-		if (GlobalSetting.core.GetTextSpeed () != 0)
+		if (GlobalSetting.core.GetTextSpeed () != (int)GlobalSetting.TEXT_SPEED.SLOW)
 		{
-            GlobalSetting.core.SetTextSpeed(0);
+            GlobalSetting.core.SetTextSpeed((int)GlobalSetting.TEXT_SPEED.SLOW);
 			Vector2 vec = gSetBTN3.transform.localPosition;
 			vec.x = 125;
 			gSetBTN3.transform.localPosition = vec;
@@ -262,8 +262,8 @@ public class UserInterFace : MonoBehaviour
 
 	public void DspTextNormal()
 	{
-		if (GlobalSetting.core.GetTextSpeed () != 1) {
-			GlobalSetting.core.SetTextSpeed (1);
+		if (GlobalSetting.core.GetTextSpeed () != (int)GlobalSetting.TEXT_SPEED.NORMAL) {
+			GlobalSetting.core.SetTextSpeed ((int)GlobalSetting.TEXT_SPEED.NORMAL);
 			Vector2 vec = gSetBTN3.transform.localPosition;
 			vec.x = 210;
 			gSetBTN3.transform.localPosition = vec;
@@ -273,9 +273,9 @@ public class UserInterFace : MonoBehaviour
 
 	public void DspTextFast()
 	{
-		if (GlobalSetting.core.GetTextSpeed () != 2)
+		if (GlobalSetting.core.GetTextSpeed () != (int)GlobalSetting.TEXT_SPEED.FAST)
 		{
-            GlobalSetting.core.SetTextSpeed (2);
+            GlobalSetting.core.SetTextSpeed ((int)GlobalSetting.TEXT_SPEED.FAST);
 			Vector2 vec = gSetBTN3.transform.localPosition;
 			vec.x = 300;
 			gSetBTN3.transform.localPosition = vec;
@@ -324,15 +324,15 @@ public class UserInterFace : MonoBehaviour
 			Vector2 vector2 = gSetBTN3.transform.localPosition;
 			// A speed outside 0 to 2 leaves the knob where it was.
 			switch (GlobalSetting.core.GetTextSpeed()) {
-			case 0:
+			case (int)GlobalSetting.TEXT_SPEED.SLOW:
 				vector2.x = 125;
 				gSetBTN3.transform.localPosition = vector2;
 				break;
-			case 1:
+			case (int)GlobalSetting.TEXT_SPEED.NORMAL:
 				vector2.x = 210;
 				gSetBTN3.transform.localPosition = vector2;
 				break;
-			case 2:
+			case (int)GlobalSetting.TEXT_SPEED.FAST:
 				vector2.x = 300;
 				gSetBTN3.transform.localPosition = vector2;
 				break;
@@ -414,7 +414,7 @@ public class UserInterFace : MonoBehaviour
 		case "3":
 		case "4":
 			target = id;
-			GT.SetTime (2);
+			GT.SetTime ((int)GT.SETTIME.Bag);
 			break;
 		}
 	}
@@ -618,9 +618,9 @@ public class UserInterFace : MonoBehaviour
     private string BindPageText(int idx)
     {
         // idx is 0-based and shown as idx + 1; "<br>" inside note text becomes a line break.
-        string txt = "<b><size=" + 28 + "> <color=black>[ <color=red>" + (idx + 1) + "</color> ] " + m_NotebookItemsList[idx].noteLabel + "</color> </size> </b>" +
-        "\n\n<size=" + 24 + "><color=black>" + m_NotebookItemsList[idx].noteData + "</color> </size>" +
-        "\n\n\n<size=" + 24 + "> <color=#800000>" + m_NotebookItemsList[idx].noteTimestamp + "\n@古董旅店( " + m_NotebookItemsList[idx].noteAt + " )</color> </size>";
+        string txt = "<b><size=" + GlobalSetting.Config.NOTEBOOK_HEAD_FONT_SIZE + "> <color=black>[ <color=red>" + (idx + 1) + "</color> ] " + m_NotebookItemsList[idx].noteLabel + "</color> </size> </b>" +
+        "\n\n<size=" + GlobalSetting.Config.NOTEBOOK_CONTENT_FONT_SIZE + "><color=black>" + m_NotebookItemsList[idx].noteData + "</color> </size>" +
+        "\n\n\n<size=" + GlobalSetting.Config.NOTEBOOK_FOOTER_FONT_SIZE + "> <color=#800000>" + m_NotebookItemsList[idx].noteTimestamp + "\n@古董旅店( " + m_NotebookItemsList[idx].noteAt + " )</color> </size>";
         txt = txt.Replace("<br>", "\n");
 
         GlobalSetting.core.Print("########> BindPageText  :  " + txt);
