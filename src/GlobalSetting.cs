@@ -67,7 +67,7 @@ public class GlobalSetting : Link_Base {
 	public bool isCloseADLoading = false;
 	/// <summary>
 	/// Minimum number of fixed-time seconds between ad checks, compared against ADSaveTime in
-	/// CompADTime1.
+	/// CompADTime.
 	/// </summary>
 	public float ADfCD = 10;
 	public string ADGameID=string.Empty;
@@ -84,7 +84,7 @@ public class GlobalSetting : Link_Base {
 	/// 上次畫面結束時間() 與現在時間 >10 
 	/// </summary>
 	/// <returns></returns>
-	public bool CompADTime1() {
+	public bool CompADTime() {
 		// Elapsed fixed time since the last SetADTime. With ADfCD = 10, a save at 3.0 s lets this
 		// return true from 13.0 s on.
 		float a = Time.fixedTime - ADSaveTime;

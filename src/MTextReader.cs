@@ -44,19 +44,18 @@ public class MTextReader
 		string sFileCont = binAsset.text;
 
 		string[] sRow = sFileCont.Split(new char[] { '\n' });
-		ArrayList temArray = new ArrayList();
-		temArray.Clear();
+		ArrayList tempArray = new ArrayList();
 		for (int i = 0; i < sRow.Length; i++)
 		{
 			//當資料的長度超過1且沒有#字號時,才會加進去
 			if ((sRow[i].Length > 1) && (sRow[i].Split(new char[] { '#' }).Length <= 1))
-				temArray.Add(sRow[i]);
+				tempArray.Add(sRow[i]);
 		}
-		Array = new string[temArray.Count][];
+		Array = new string[tempArray.Count][];
 
-		for (int a = 0; a < temArray.Count; a++)
+		for (int a = 0; a < tempArray.Count; a++)
 		{
-			Array[a] = ((string)temArray[a]).Split(new char[] { ',' });
+			Array[a] = ((string)tempArray[a]).Split(new char[] { ',' });
 			for (int t = 0; t < Array[a].Length; t++)
 			{
 				Array[a][t] = Array[a][t].Trim(trims);
